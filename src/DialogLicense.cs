@@ -1,0 +1,48 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Dialog showing the licence text, closed by shrinking the "Line" panel over 0.4 s while the
+/// backdrop fades from alpha 0.375 to 0.
+/// </summary>
+public class DialogLicense : MonoBehaviour
+{
+	private Image Image;
+	private SoundController SoundController;
+
+	private void Start()
+	{
+		Image = GetComponent<Image>();
+		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
+
+		if (Localize.Language == 2 || Localize.Language == 3)
+		{
+			transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
+		}
+		transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().text = Localize.LicenseText[Localize.Language];
+	}
+
+	public void OnClickCancel()
+	{
+		// The close hands the destroy to iTweenCallback through "oncomplete", so the panel
+		// finishes shrinking before it disappears.
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
+		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.4, "onupdate", "SetAlpha"));
+		SoundController.SeClickPlay();
+	}
+
+	private void SetAlpha(float value)
+	{
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, value);
+	}
+
+	/// <summary>
+	/// iTween calls this by name when the scale tween ends, so renaming it stops the dialog from
+	/// being destroyed.
+	/// </summary>
+	private void iTweenCallback()
+	{
+		Destroy(gameObject);
+	}
+}

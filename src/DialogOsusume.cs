@@ -1,0 +1,80 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Promotion dialog that shows an image from persistent storage when the file exists and opens a
+/// store link on Download.
+/// </summary>
+public class DialogOsusume : MonoBehaviour
+{
+	private Image Image;
+	private RectTransform RectTransform;
+	private RawImage RawImage;
+	private SoundController SoundController;
+
+	private void Start()
+	{
+		Image = GetComponent<Image>();
+		RectTransform = transform.FindChild("Line/RawImage").gameObject.GetComponent<RectTransform>();
+		RawImage = transform.FindChild("Line/RawImage").gameObject.GetComponent<RawImage>();
+		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
+    
+        if (Localize.Language == 2 || Localize.Language == 3)
+        {
+            transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
+            transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
+        }
+		transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().text = Localize.OsusumeGameText[Localize.Language];
+		transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = Localize.MelvitiaAdMessage[Localize.Language];
+        string path = Application.persistentDataPath + "/MelvitiaAd.png";
+		// Keeps the image 180 units high with a width that follows the screen aspect. For example,
+		// 1920x1080 gives 320x180.
+		RectTransform.sizeDelta = new Vector2((float)Screen.width / (float)Screen.height * 180, 180);
+		// If the file is missing, the RawImage keeps the texture set in the prefab.
+		if (File.Exists(path))
+		{
+			// The 1x1 size is only a starting size, because LoadImage resizes the texture to the
+			// PNG's own dimensions.
+			Texture2D t = new Texture2D(1, 1);
+			t.LoadImage(File.ReadAllBytes(path));
+			// Point filtering keeps the scaled image from being smoothed.
+			t.filterMode = FilterMode.Point;
+			RawImage.texture = t;
+		}
+	}
+
+	public void OnClickDownload()
+	{
+		// Saves the URL that was opened under this key before leaving the app.
+		PlayerPrefs.SetString("MelvitiaAdRequestFinish", Localize.MelvitiaAdUrl);
+		Application.OpenURL(Localize.MelvitiaAdUrl);
+		Params.GoogleAnalytics.LogEvent("Android_melvitia", "Ad", string.Format("Level{0}", Params.LevelNo), 0);
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
+		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+		SoundController.SeClickPlay();
+	}
+
+	public void OnClickCancel()
+	{
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
+		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+		SoundController.SeClickPlay();
+	}
+
+	private void SetAlpha(float value)
+	{
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, value);
+	}
+
+	/// <summary>
+	/// Download and Cancel both end here, clearing isRoomDialog before the destroy.
+	/// </summary>
+	private void iTweenCallback()
+	{
+		Params.isRoomDialog = false;
+		Destroy(gameObject);
+	}
+}
