@@ -35,7 +35,7 @@ public class CoinShow : MonoBehaviour {
 			WaitCount = 0.0f;
 			// While the coin state is Stay the sound and the counting both stop, but the timer
 			// keeps resetting.
-			if(Params.CoinStatus != Params.CoinStatusEnum.Stay){
+			if(Params.CoinStatus != Params.CoinStatusType.Stay){
 				SoundController.SeCoinPlay();
 				Text.text = string.Format ("{0}", Params.CalkCoinCount ());
 			}

@@ -311,7 +311,7 @@ public class DialogPresent : MonoBehaviour
 	private void iTweenCallback()
 	{
 		Params.isRoomDialog = false;
-		if (Params.CheckPresentType() != Params.PresentType.None)
+		if (Params.CheckPresentType() != Params.PresentType.Non)
 		{
 			GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/UiRoomButtonPresent"));
 			GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);

@@ -119,7 +119,7 @@ public class DialogPresentGet : MonoBehaviour
 
         // The present button is brought back only if none exists, the camera UI is not open, and
         // another present is still available, so a duplicate is never created.
-        if (GameObjectCanvas.transform.FindChild("UiRoomButtonPresent(Clone)") == null && GameObjectCanvas.transform.FindChild("UiRoomCamera(Clone)") == null && Params.CheckPresentType() != Params.PresentType.None)
+        if (GameObjectCanvas.transform.FindChild("UiRoomButtonPresent(Clone)") == null && GameObjectCanvas.transform.FindChild("UiRoomCamera(Clone)") == null && Params.CheckPresentType() != Params.PresentType.Non)
         {
             GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/UiRoomButtonPresent"));
             GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);

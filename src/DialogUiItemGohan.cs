@@ -32,8 +32,8 @@ public class DialogUiItemGohan : MonoBehaviour
         GameObjectPrefab.transform.SetParent(transform.FindChild("Line/Item").gameObject.transform, false);
 
         // 多言語対応
-        //タイ語・インドネシア語はArialフォントでないと文字化けしてしまう場合があるので、その問題を解決
-        if ((Localize.Language == (int)Localize.LanguageIndex.INDONESIA) || (Localize.Language == (int)Localize.LanguageIndex.THAILAND))
+        //中国語・台湾語はArialフォントでないと文字化けしてしまう場合があるので、その問題を解決
+        if ((Localize.Language == (int)Localize.LanguageType.Cn) || (Localize.Language == (int)Localize.LanguageType.Tw))
         {
             //Arialフォント読み込み
             transform.FindChild("Line/TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;

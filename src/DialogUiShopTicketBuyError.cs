@@ -17,8 +17,8 @@ public class DialogUiShopTicketBuyError : MonoBehaviour
 
         SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
-        if(Localize.Language == Localize.LocalizeJapanese ||
-            Localize.Language == Localize.LocalizeChinese)
+        if(Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;

@@ -20,8 +20,8 @@ public class DialogUiShopTicketBuyFinish : MonoBehaviour
         // This dialog replaces the ticket shop dialog, so the shop's clone is closed here.
         Destroy(GameObject.Find("DialogUiShopTicket(Clone)"));
 
-        if(Localize.Language == Localize.LocalizeJapanese ||
-            Localize.Language == Localize.LocalizeChinese)
+        if(Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;

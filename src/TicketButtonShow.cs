@@ -26,8 +26,8 @@ public class TicketButtonShow : MonoBehaviour
      */
     void Update ()
     {
-        //チケットの状況が作業中以外
-        if (Params.TicketStatus != Params.TicketStatusType.Working)
+        //チケットの状況が待機中以外
+        if (Params.TicketStatus != Params.TicketStatusType.Stay)
         {
             //テキストの変更
             Text.text = string.Format("x{0}", Params.CalkTicketCount());

@@ -44,8 +44,8 @@ public class TicketShow : MonoBehaviour
             //変数の初期化
             WaitCount = 0;
 
-            //チケットの状況が作業中以外
-            if (Params.TicketStatus != Params.TicketStatusType.Working)
+            //チケットの状況が待機中以外
+            if (Params.TicketStatus != Params.TicketStatusType.Stay)
             {
                 //テキストの変更
                 Text.text = string.Format("{0}", Params.CalkTicketCount());

@@ -39,8 +39,8 @@ public class UiItem : MonoBehaviour
         SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
         SoundController.BgmShopPlay();
 
-        if(Localize.Language == Localize.LocalizeJapanese ||
-            Localize.Language == Localize.LocalizeChinese)
+        if(Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("ButtonGohan/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
@@ -92,8 +92,8 @@ public class UiItem : MonoBehaviour
                             GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[(j * 8) + i] + 1)));
                             GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 
-                            if (Localize.Language == Localize.LocalizeJapanese ||
-                                Localize.Language == Localize.LocalizeChinese)
+                            if (Localize.Language == (int)Localize.LanguageType.Cn ||
+                                Localize.Language == (int)Localize.LanguageType.Tw)
                             {
                                 GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
                             }
@@ -217,8 +217,8 @@ public class UiItem : MonoBehaviour
                     {
                         isScrollCheck[Next * 8 + i] = true;
 
-                        if (Localize.Language == Localize.LocalizeJapanese ||
-                            Localize.Language == Localize.LocalizeChinese)
+                        if (Localize.Language == (int)Localize.LanguageType.Cn ||
+                            Localize.Language == (int)Localize.LanguageType.Tw)
                         {
                             GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
                         }

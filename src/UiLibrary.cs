@@ -74,7 +74,7 @@ public class UiLibrary : MonoBehaviour
 				GameObjectButton = GameObjectButton2[PageNo * 8 + i];
 
 				// ポーズ情報が存在しない場合
-				if(Params.LiblaryCatStatus[PageNo * 8 + i] == Params.LiblaryCatStatusType.NG)
+				if(Params.LiblaryCatStatus[PageNo * 8 + i] == Params.LiblaryCatStatusType.Non)
 				{
 					// 色を変更する
 					GameObjectButton.transform.FindChild("Back").gameObject.GetComponent<Image>().color = new Color32(217, 217, 217, 255);
@@ -206,7 +206,7 @@ public class UiLibrary : MonoBehaviour
 						isScrollCheck[PageCheck * 8 + i] = true;
 
 						// ポーズ情報が存在しない場合
-						if(Params.LiblaryCatStatus[PageCheck * 8 + i] == Params.LiblaryCatStatusType.NG)
+						if(Params.LiblaryCatStatus[PageCheck * 8 + i] == Params.LiblaryCatStatusType.Non)
 						{
 							// 色を変更する
 							GameObjectButton.transform.FindChild("Back").gameObject.GetComponent<Image>().color = new Color32(217, 217, 217, 255);
@@ -238,7 +238,7 @@ public class UiLibrary : MonoBehaviour
 					}
 
 					// ポーズ情報が存在する場合
-					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.NG)
+					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.Non)
 					{
 						// 各猫アニメーションを停止する為に変更
 						Params.LibraryCatAnimation = false;
@@ -261,7 +261,7 @@ public class UiLibrary : MonoBehaviour
 					// ゲームオブジェクトを取得する
 					GameObjectButton = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", PageCheck, i + 1)).gameObject;
 					// ポーズ情報が存在する場合は、猫ゲームオブジェクトを削除する
-					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.NG)
+					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.Non)
 					{
 						// Removes the cat preview so only pages near the view keep cat instances.
 						Destroy(GameObjectButton.transform.FindChild(string.Format("Cat/cat_lv{0:D3}(Clone)", Params.CatId[PageCheck * 8 + i])).gameObject);
@@ -290,7 +290,7 @@ public class UiLibrary : MonoBehaviour
 					GameObjectButton = GameObjectButton2[PageCheck * 8 + i];
 
 					// ポーズ情報が存在する場合
-					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.NG)
+					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.Non)
 					{
 						// 各猫アニメーションを停止する為に変更
 						Params.LibraryCatAnimation = false;
@@ -313,7 +313,7 @@ public class UiLibrary : MonoBehaviour
 					// ゲームオブジェクトを取得する
 					GameObjectButton = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", PageCheck, i + 1)).gameObject;
 					// ポーズ情報が存在する場合は、猫ゲームオブジェクトを削除する
-					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.NG)
+					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.Non)
 					{
 						Destroy(GameObjectButton.transform.FindChild(string.Format("Cat/cat_lv{0:D3}(Clone)", Params.CatId[PageCheck * 8 + i])).gameObject);
 					}

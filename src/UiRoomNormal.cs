@@ -373,7 +373,7 @@ public class UiRoomNormal : MonoBehaviour
 	{
 		// Taps are handled only on a touch begin, with no dialog, new cat, room move or unfinished
 		// tutorial.
-		if (Params.isRoomDialog || GameObjectNewCat != null || Params.RoomStatus == Params.RoomStatusType.Move || Params.Tutorial != Params.TutorialType.Finish || ScreenTouchController.GetTouch() != ScreenTouchController.TouchType.Begin ) {
+		if (Params.isRoomDialog || GameObjectNewCat != null || Params.RoomStatus == Params.RoomStatusType.Move || Params.Tutorial != Params.TutorialType.Finish || ScreenTouchController.GetTouch() != ScreenTouchController.TouchInfo.Began ) {
 			return;
 		}
 

@@ -22,9 +22,9 @@ public class UiShopTicket : MonoBehaviour
         this.SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
         //言語によるフォント変更
-        if (Localize.Language == Language.VI || Localize.Language == Language.HI)
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
         {
-            // Vietnamese and Hindi labels switch to Arial. All nine text labels change together.
+            // Chinese and Taiwanese labels switch to Arial. All nine text labels change together.
             transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Page/Button1/TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Page/Button2/TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
