@@ -114,10 +114,13 @@ public static class Host
                 Drag(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4]));
                 break;
             case "click":
-                Click(a[1], a[2], a.Length > 3 ? a[3] : null);
+                // A path may hold spaces ("Scroll View"): the words after it are read from the end.
+                bool numbered = a.Length > 3 && float.TryParse(a[a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out _);
+                int methodAt = a.Length - (numbered ? 2 : 1);
+                Click(Join(a, 1, methodAt), a[methodAt], numbered ? a[a.Length - 1] : null);
                 break;
             case "swipe":
-                Swipe(a[1], Num(a[2]));
+                Swipe(Join(a, 1, a.Length - 1), Num(a[a.Length - 1]));
                 break;
             case "pause":
                 Engine.Pause(true);
@@ -127,7 +130,7 @@ public static class Host
                 Engine.Frame(FrameTime);
                 break;
             case "show":
-                output.Write(Show(a.Length > 1 ? a[1] : null));
+                output.Write(Show(a.Length > 1 ? Join(a, 1, a.Length) : null));
                 break;
             default:
                 output.WriteLine("unknown command: " + a[0]);
@@ -135,6 +138,8 @@ public static class Host
         }
         return true;
     }
+
+    static string Join(string[] words, int from, int to) { return string.Join(" ", words, from, to - from); }
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
@@ -148,12 +153,35 @@ public static class Host
         while (Input.HasQueuedTouches) Engine.Frame(FrameTime);
     }
 
+    /// <summary>The script nearest the object upwards that has the method, or null.</summary>
+    static MonoBehaviour Receiver(GameObject go, string method)
+    {
+        for (var t = go == null ? null : go.transform; t != null; t = t.parent)
+            foreach (var c in t.gameObject.components().OfType<MonoBehaviour>())
+                if (c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) return c;
+        return null;
+    }
+
+    /// <summary>The deepest object of the path that the scene holds now.</summary>
+    static GameObject Deepest(string path)
+    {
+        var parts = path.Split('/');
+        for (int n = parts.Length; n > 0; n--)
+        {
+            var go = Lookup(string.Join("/", parts, 0, n));
+            if (go != null) return go;
+        }
+        return null;
+    }
+
     static void Click(string path, string method, string number)
     {
-        var go = Lookup(path);
+        // A button of a prefab that the scripts have not looked at yet is made as a placeholder,
+        // but only inside a screen whose script has the method.
+        var go = Receiver(Deepest(path), method) == null ? null : GameObject.Find(path);
         if (go == null || !go.activeInHierarchy)
         {
-            output.WriteLine("click: " + path + " is not on screen");
+            output.WriteLine("click: " + path + " is not on screen with " + method);
             return;
         }
         var button = go.components().OfType<Button>().FirstOrDefault();
@@ -166,24 +194,18 @@ public static class Host
         if (toggle != null) toggle.isOn = !toggle.isOn;
         var slider = go.components().OfType<Slider>().FirstOrDefault();
         if (slider != null && number != null) slider.value = Num(number);
-        for (var t = go.transform; t != null; t = t.parent)
-            foreach (var c in t.gameObject.components().OfType<MonoBehaviour>())
-            {
-                var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (m == null) continue;
-                var ps = m.GetParameters();
-                object[] args = ps.Length == 0 ? null : new object[] { Convert.ChangeType(number == null ? 0 : (int)Num(number), ps[0].ParameterType) };
-                try { m.Invoke(c, args); }
-                catch (TargetInvocationException e) { output.WriteLine("Exception: " + e.InnerException); Engine.Exceptions.Add(e.InnerException); }
-                Engine.Frame(FrameTime);
-                return;
-            }
-        output.WriteLine("click: no " + method + " from " + path + " upwards");
+        var receiver = Receiver(go, method);
+        var m = receiver.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        var ps = m.GetParameters();
+        object[] args = ps.Length == 0 ? null : new object[] { Convert.ChangeType(number == null ? 0 : (int)Num(number), ps[0].ParameterType) };
+        try { m.Invoke(receiver, args); }
+        catch (TargetInvocationException e) { output.WriteLine("Exception: " + e.InnerException); Engine.Exceptions.Add(e.InnerException); }
+        Engine.Frame(FrameTime);
     }
 
     static void Swipe(string path, float dx)
     {
-        var go = Lookup(path);
+        var go = GameObject.Find(path);
         if (go == null || !go.activeInHierarchy)
         {
             output.WriteLine("swipe: " + path + " is not on screen");
