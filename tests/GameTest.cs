@@ -16,6 +16,10 @@ public abstract class GameTest : IDisposable
     protected void Start(string scene = "Melvitia", SystemLanguage language = SystemLanguage.English)
     {
         Debug.Lines.Clear();
+        // The remote settings are static: each test starts with none applied, as a fresh install.
+        foreach (var a in new[] { Localize.MelvitiaDatReviewBonus, Localize.MelvitiaDatTwitterBonus, Localize.MelvitiaDatAdBonus, Localize.MelvitiaDatDialogOpen, Localize.MelvitiaDatReviewRequest })
+            Array.Clear(a, 0, a.Length);
+        Localize.MelvitiaAdUrl = null;
         Host.Start(scene, Data, language);
     }
 
@@ -24,12 +28,35 @@ public abstract class GameTest : IDisposable
         foreach (var c in commands) Host.Execute(c);
     }
 
-    /// <summary>Walks the tutorial's start to the room with a finished save.</summary>
-    protected void StartInRoom()
+    /// <summary>Starts the game with a finished tutorial and the given save, and goes to the room.</summary>
+    protected void StartInRoom(Action save = null)
     {
         Start();
         PlayerPrefs.SetString("Tutorial", "Finish");
+        save?.Invoke();
         Run("wait 4", "tap 540 960", "wait 3");
+    }
+
+    /// <summary>Saves an item in a room's slot, put the given minutes ago.</summary>
+    protected static void Put(int room, int slot, int item, string status, double minutesAgo = 0, bool coin = false)
+    {
+        string k = string.Format("{0:D3}{1:D3}", room, slot);
+        string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy/MM/dd HH:mm:ss");
+        PlayerPrefs.SetInt("RoomItemPut" + k, 1);
+        PlayerPrefs.SetInt("RoomItemNo" + k, item);
+        PlayerPrefs.SetInt("RoomItemCoin" + k, coin ? 1 : 0);
+        PlayerPrefs.SetString("RoomItemPutTime" + k, time);
+        PlayerPrefs.SetString("RoomItemComeTime" + k, time);
+        PlayerPrefs.SetString("RoomCatStatus" + k, status);
+    }
+
+    /// <summary>Gives a model's placeholder a collider where the model's would be, and taps it.</summary>
+    protected void TapModel(string path, string camera = "Main Camera Room")
+    {
+        var target = GameObject.Find(path);
+        target.AddComponent<BoxCollider>();
+        var p = GameObject.Find(camera).GetComponent<Camera>().WorldToScreenPoint(target.transform.position);
+        Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y));
     }
 
     protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
