@@ -38,7 +38,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Saves an item in a room's slot, put the given minutes ago.</summary>
-    protected static void Put(int room, int slot, int item, string status, double minutesAgo = 0, bool coin = false)
+    protected static void Put(int room, int slot, int item, string status, double minutesAgo = 0, bool coin = false, int x = 0, int y = 0)
     {
         string k = string.Format("{0:D3}{1:D3}", room, slot);
         string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy/MM/dd HH:mm:ss");
@@ -48,6 +48,8 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetString("RoomItemPutTime" + k, time);
         PlayerPrefs.SetString("RoomItemComeTime" + k, time);
         PlayerPrefs.SetString("RoomCatStatus" + k, status);
+        PlayerPrefs.SetInt("RoomItemXpos" + k, x);
+        PlayerPrefs.SetInt("RoomItemYpos" + k, y);
     }
 
     /// <summary>Gives a model's placeholder a collider where the model's would be, and taps it.</summary>
