@@ -61,6 +61,17 @@ public abstract class GameTest : IDisposable
         Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y));
     }
 
+    /// <summary>Clicks through the host; the path starts at the active object of its first name.</summary>
+    protected void Click(string path, string method, int? number = null)
+    {
+        int slash = path.IndexOf('/');
+        var head = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+        Assert.True(head != null, path + " is not on screen");
+        string full = head.name + (slash < 0 ? "" : path.Substring(slash));
+        for (var t = head.transform.parent; t != null; t = t.parent) full = t.gameObject.name + "/" + full;
+        Run("click " + full + " " + method + (number == null ? "" : " " + number));
+    }
+
     protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
     protected static GameObject At(string path) { return Host.Lookup(path); }
