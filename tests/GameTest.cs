@@ -52,6 +52,16 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt("RoomItemYpos" + k, y);
     }
 
+    /// <summary>A settings text in the server's layout, each digit row the same for every language.</summary>
+    protected static string Settings(int reviewBonus, int twitterBonus, int adBonus, int dialogOpen, int reviewRequest, string game = "OtherGame", string company = "2")
+    {
+        var lines = new System.Collections.Generic.List<string> { "settings" };
+        foreach (var d in new[] { reviewBonus, twitterBonus, adBonus, dialogOpen, reviewRequest }) lines.Add(" 00000 " + new string((char)('0' + d), 5) + " x");
+        for (int i = 0; i < 5; i++) lines.Add("message " + i);
+        lines.AddRange(new[] { "000000000", game, company });
+        return string.Join("\r\n", lines) + "\r\n";
+    }
+
     /// <summary>Gives a model's placeholder a collider where the model's would be, and taps it.</summary>
     protected void TapModel(string path, string camera = "Main Camera Room")
     {
