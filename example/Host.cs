@@ -74,7 +74,19 @@ public static class Host
     public static void Frames(float seconds)
     {
         int n = Math.Max(1, (int)Math.Round(seconds / FrameTime));
-        for (int i = 0; i < n; i++) Engine.Frame(FrameTime);
+        for (int i = 0; i < n; i++) Frame();
+    }
+
+    /// <summary>One frame; while a fetch is on its way it takes its real 1/60 s, as on a phone.</summary>
+    static void Frame()
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        Engine.Frame(FrameTime);
+        if (WWW.InFlight > 0)
+        {
+            int rest = (int)(FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (rest > 0) System.Threading.Thread.Sleep(rest);
+        }
     }
 
     /// <summary>Finds the object at PATH as the scene holds it, making nothing.</summary>
@@ -108,7 +120,7 @@ public static class Host
             case "tap":
                 Input.QueueTouch(TouchPhase.Began, Num(a[1]), Num(a[2]));
                 Input.QueueTouch(TouchPhase.Ended, Num(a[1]), Num(a[2]));
-                while (Input.HasQueuedTouches) Engine.Frame(FrameTime);
+                while (Input.HasQueuedTouches) Frame();
                 break;
             case "drag":
                 Drag(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4]));
@@ -150,7 +162,7 @@ public static class Host
         for (int i = 1; i <= steps; i++)
             Input.QueueTouch(TouchPhase.Moved, x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps);
         Input.QueueTouch(TouchPhase.Ended, x2, y2);
-        while (Input.HasQueuedTouches) Engine.Frame(FrameTime);
+        while (Input.HasQueuedTouches) Frame();
     }
 
     /// <summary>The script nearest the object upwards that has the method, or null.</summary>

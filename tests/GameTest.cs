@@ -20,8 +20,14 @@ public abstract class GameTest : IDisposable
         foreach (var a in new[] { Localize.MelvitiaDatReviewBonus, Localize.MelvitiaDatTwitterBonus, Localize.MelvitiaDatAdBonus, Localize.MelvitiaDatDialogOpen, Localize.MelvitiaDatReviewRequest })
             Array.Clear(a, 0, a.Length);
         Localize.MelvitiaAdUrl = null;
+        // No settings server unless a test starts one.
+        Environment.SetEnvironmentVariable("http_proxy", Proxy);
+        Environment.SetEnvironmentVariable("HTTP_PROXY", null);
         Host.Start(scene, Data, language);
     }
+
+    /// <summary>The proxy the game's fetches go through: a settings server a test started, or none.</summary>
+    protected string Proxy;
 
     protected void Run(params string[] commands)
     {

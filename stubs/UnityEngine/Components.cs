@@ -251,12 +251,17 @@ namespace UnityEngine
     /// <summary>Fetches a URL with HttpClient, through the proxy that http_proxy names.</summary>
     public class WWW
     {
+        static int inFlight;
         readonly Task<byte[]> task;
         string failure;
+
+        /// <summary>Fetches not yet answered; while there are any, the host runs frames in real time.</summary>
+        public static int InFlight { get { return inFlight; } }
 
         public WWW(string url)
         {
             Debug.Log("WWW: " + url);
+            System.Threading.Interlocked.Increment(ref inFlight);
             task = Fetch(url);
         }
 
@@ -278,6 +283,10 @@ namespace UnityEngine
                 {
                     failure = e.Message;
                     return new byte[0];
+                }
+                finally
+                {
+                    System.Threading.Interlocked.Decrement(ref inFlight);
                 }
             }
         }
