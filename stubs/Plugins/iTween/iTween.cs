@@ -113,6 +113,7 @@ public class iTween : MonoBehaviour
         {
             case "linear": return t;
             case "easeinquad": return t * t;
+            case "easeoutquad": return -t * (t - 2);
             case "easeoutcubic": t -= 1; return t * t * t + 1;
             case "easeinback": return t * t * ((s + 1) * t - s);
             case "easeoutback": t -= 1; return t * t * ((s + 1) * t + s) + 1;
