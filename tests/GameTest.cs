@@ -58,6 +58,20 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetInt("RoomItemYpos" + k, y);
     }
 
+    /// <summary>Sets a slot of the current room (page 0) in Params, put the given minutes ago.</summary>
+    protected static void Slot(int slot, int item, Params.RoomCatStatusType status, double minutesAgo = 0, int x = 0, int y = 0)
+    {
+        string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy/MM/dd HH:mm:ss");
+        Params.RoomItemPut[0, slot] = true;
+        Params.RoomItemNo[0, slot] = item;
+        Params.RoomItemXpos[0, slot] = x;
+        Params.RoomItemYpos[0, slot] = y;
+        Params.RoomItemPutTime[0, slot] = time;
+        Params.RoomItemComeTime[0, slot] = time;
+        Params.RoomCatStatus[0, slot] = status;
+        Params.RoomItemCoin[0, slot] = false;
+    }
+
     /// <summary>A settings text in the server's layout, each digit row the same for every language.</summary>
     protected static string Settings(int reviewBonus, int twitterBonus, int adBonus, int dialogOpen, int reviewRequest, string game = "OtherGame", string company = "2")
     {

@@ -152,16 +152,6 @@ public class ItemTests : GameTest
 
 public class ItemRuleTests : GameTest
 {
-    static void Slot(int slot, int item, int x, int y, Params.RoomCatStatusType status = Params.RoomCatStatusType.Wait, string time = "2020/01/01 00:00:00")
-    {
-        Params.RoomItemPut[0, slot] = true;
-        Params.RoomItemNo[0, slot] = item;
-        Params.RoomItemXpos[0, slot] = x;
-        Params.RoomItemYpos[0, slot] = y;
-        Params.RoomCatStatus[0, slot] = status;
-        Params.RoomItemPutTime[0, slot] = time;
-    }
-
     static void Pending(int item, int x, int y)
     {
         Params.ItemPutNo = item;
@@ -173,7 +163,7 @@ public class ItemRuleTests : GameTest
     public void FootprintsOverlapOnlyWhenTheyCrossAndARoomTakesOneFood()
     {
         Start("Title");
-        Slot(0, 1, 0, 0);
+        Slot(0, 1, Params.RoomCatStatusType.Wait);
         Pending(2, 4, 0);
         Assert.False(Params.CheckRoomItem2ItemSize(0));
         Pending(2, 3, 3);
@@ -186,7 +176,7 @@ public class ItemRuleTests : GameTest
 
         Pending(10, 8, 6);
         Assert.False(Params.CheckRoomGohanDouble());
-        Slot(1, 0, -8, -6);
+        Slot(1, 0, Params.RoomCatStatusType.Wait, x: -8, y: -6);
         Assert.True(Params.CheckRoomGohanDouble());
         Pending(2, 8, 6);
         Assert.False(Params.CheckRoomGohanDouble());
@@ -201,9 +191,10 @@ public class ItemRuleTests : GameTest
         Params.GohanNo[0] = 0; Params.GohanPutCount[0] = 2;
         Params.GohanNo[1] = 10; Params.GohanPutCount[1] = 0; Params.GohanNew[1] = true;
         string foodTime = DateTime.Now.AddMinutes(-10).ToString("yyyy/MM/dd HH:mm:ss");
-        Slot(0, 1, 0, 0);
-        Slot(1, 0, 8, 6, Params.RoomCatStatusType.Bey);
-        Slot(2, 3, -8, -6, Params.RoomCatStatusType.Come);
+        Slot(0, 1, Params.RoomCatStatusType.Wait, 60);
+        Slot(1, 0, Params.RoomCatStatusType.Bey, 60, 8, 6);
+        Slot(2, 3, Params.RoomCatStatusType.Come, 60, -8, -6);
+        string comeSlotTime = Params.RoomItemPutTime[0, 2];
 
         // A food over the empty bowl: the bowl goes back, the new food is counted and restarts the
         // timers of the slots that wait or whose cat has left.
@@ -215,7 +206,7 @@ public class ItemRuleTests : GameTest
         Assert.Equal(10, Params.RoomItemNo[0, 1]);
         Assert.Equal((7, 5), (Params.RoomItemXpos[0, 1], Params.RoomItemYpos[0, 1]));
         Assert.True((DateTime.Now - DateTime.Parse(Params.RoomItemPutTime[0, 0])).TotalSeconds < 60);
-        Assert.Equal("2020/01/01 00:00:00", Params.RoomItemPutTime[0, 2]);
+        Assert.Equal(comeSlotTime, Params.RoomItemPutTime[0, 2]);
         Assert.Equal(Params.RoomCatStatusType.Come, Params.RoomCatStatus[0, 2]);
 
         // A thing over item 1: item 1 goes back to the list; the new one shares the food's timer.

@@ -130,17 +130,6 @@ public class RoomTests : GameTest
 
 public class RoomRuleTests : GameTest
 {
-    static void Slot(int slot, int item, Params.RoomCatStatusType status, double minutesAgo)
-    {
-        string time = DateTime.Now.AddMinutes(-minutesAgo).ToString("yyyy/MM/dd HH:mm:ss");
-        Params.RoomItemPut[0, slot] = true;
-        Params.RoomItemNo[0, slot] = item;
-        Params.RoomItemPutTime[0, slot] = time;
-        Params.RoomItemComeTime[0, slot] = time;
-        Params.RoomCatStatus[0, slot] = status;
-        Params.RoomItemCoin[0, slot] = false;
-    }
-
     [Fact]
     public void ACatComesFifteenMinutesAfterFoodAndLeavesFiveMinutesLater()
     {
