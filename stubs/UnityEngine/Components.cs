@@ -20,17 +20,13 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1;
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
             Debug.Log("AudioSource.Play: " + (clip == null ? "null" : clip.name) + (loop ? " (loop)" : ""));
         }
 
         public void Stop()
         {
-            isPlaying = false;
             Debug.Log("AudioSource.Stop");
         }
 

@@ -159,8 +159,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out var v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
         public static void DeleteAll()
         {
             Values.Clear();

@@ -22,8 +22,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
@@ -73,8 +71,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform Find(string path) { return FindChild(path); }
-
         public Vector3 position
         {
             get { return parentT == null ? localPosition : parentT.TransformPoint(localPosition); }
@@ -85,11 +81,6 @@ namespace UnityEngine
         {
             get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
             set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
-        }
-
-        public Vector3 lossyScale
-        {
-            get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
         }
 
         public Vector3 eulerAngles
@@ -106,7 +97,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -135,11 +125,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
         public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
     }
 }

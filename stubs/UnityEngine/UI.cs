@@ -27,19 +27,14 @@ namespace UnityEngine.UI
         public Rect uvRect = new Rect(0, 0, 1, 1);
     }
 
-    public class Selectable : Behaviour
-    {
-        public bool interactable = true;
-    }
+    public class Button : Behaviour { }
 
-    public class Button : Selectable { }
-
-    public class Toggle : Selectable
+    public class Toggle : Behaviour
     {
         public bool isOn;
     }
 
-    public class Slider : Selectable
+    public class Slider : Behaviour
     {
         public float value;
     }
