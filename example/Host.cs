@@ -93,7 +93,7 @@ public static class Host
     public static GameObject Lookup(string path)
     {
         var parts = path.Split('/');
-        var go = Engine.Roots.FirstOrDefault(r => r.name == parts[0] && r.activeSelf) ?? Engine.Roots.FirstOrDefault(r => r.name == parts[0]);
+        var go = Engine.FindRoot(parts[0]);
         for (int i = 1; go != null && i < parts.Length; i++)
         {
             Transform next = null;
@@ -139,7 +139,7 @@ public static class Host
                 break;
             case "resume":
                 Engine.Pause(false);
-                Engine.Frame(FrameTime);
+                Frame();
                 break;
             case "show":
                 output.Write(Show(a.Length > 1 ? Join(a, 1, a.Length) : null));
@@ -212,7 +212,7 @@ public static class Host
         object[] args = ps.Length == 0 ? null : new object[] { Convert.ChangeType(number == null ? 0 : (int)Num(number), ps[0].ParameterType) };
         try { m.Invoke(receiver, args); }
         catch (TargetInvocationException e) { output.WriteLine("Exception: " + e.InnerException); Engine.Exceptions.Add(e.InnerException); }
-        Engine.Frame(FrameTime);
+        Frame();
     }
 
     static void Swipe(string path, float dx)
@@ -229,7 +229,7 @@ public static class Host
             h.OnBeginDrag(new PointerEventData { position = start, pressPosition = start });
         foreach (var h in go.components().OfType<IEndDragHandler>().ToArray())
             h.OnEndDrag(new PointerEventData { position = end, pressPosition = start, delta = end - start });
-        Engine.Frame(FrameTime);
+        Frame();
     }
 
     static IEnumerable<Component> components(this GameObject go) { return go.GetComponents<Component>(); }
