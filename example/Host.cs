@@ -25,7 +25,7 @@ public static class Host
         ["Item"] = new[] { "Canvas2", "CanvasEffectItem", "SoundController", "Canvas/UiItem: UiItem" },
         ["Shop"] = new[] { "Canvas2", "SoundController", "CanvasEffectShop/IconCoin: CoinShow", "CanvasEffectShop/IconTicket: TicketShow", "Canvas/UiShop: UiShop" },
         ["Library"] = new[] { "CanvasEffectLivrary", "SoundController", "Canvas/UiLibrary: UiLibrary" },
-        ["RoomItemPut"] = new[] { "Room", "CameraBaseTager", "Main Camera Room Item Put", "CanvasEffectRoomItemPut", "SoundController", "Canvas/UiRoomItemPut: UiRoomItemPut" },
+        ["RoomItemPut"] = new[] { "Room", "CameraBaseTager", "Main Camera Room Item Put", "CanvasEffectRoomItemPut", "CanvasEffectRoomItemPut/IconRoom: RoomShow", "SoundController", "Canvas/UiRoomItemPut: UiRoomItemPut" },
         ["DemoRoom"] = new[] { "Main Camera", "CameraTarget", "Directional light", "CanvasLogo", "room_00", "room_01", "room_02", "room_03", "room_cat_item_lv042", "room_cat_item_lv082", "room_cat_item_lv063", "room_cat_item_lv052", "DemoRoomScript: DemoRoomScript" },
         ["DemoTitle"] = new[] { "CanvasLogo", "DemoTitleScript: DemoTitleScript" },
     };
@@ -118,16 +118,15 @@ public static class Host
                 Frames(Num(a[1]));
                 break;
             case "tap":
-                Input.QueueTouch(TouchPhase.Began, Num(a[1]), Num(a[2]));
-                Input.QueueTouch(TouchPhase.Ended, Num(a[1]), Num(a[2]));
-                while (Input.HasQueuedTouches) Frame();
+                if (a.Length == 3 && IsNum(a[1]) && IsNum(a[2])) Tap(Num(a[1]), Num(a[2]));
+                else TapModel(Join(a, 1, a.Length));
                 break;
             case "drag":
                 Drag(Num(a[1]), Num(a[2]), Num(a[3]), Num(a[4]));
                 break;
             case "click":
                 // A path may hold spaces ("Scroll View"): the words after it are read from the end.
-                bool numbered = a.Length > 3 && float.TryParse(a[a.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out _);
+                bool numbered = a.Length > 3 && IsNum(a[a.Length - 1]);
                 int methodAt = a.Length - (numbered ? 2 : 1);
                 Click(Join(a, 1, methodAt), a[methodAt], numbered ? a[a.Length - 1] : null);
                 break;
@@ -154,6 +153,30 @@ public static class Host
     static string Join(string[] words, int from, int to) { return string.Join(" ", words, from, to - from); }
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static bool IsNum(string s) { return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out _); }
+
+    static void Tap(float x, float y)
+    {
+        Input.QueueTouch(TouchPhase.Began, x, y);
+        Input.QueueTouch(TouchPhase.Ended, x, y);
+        while (Input.HasQueuedTouches) Frame();
+    }
+
+    /// <summary>A model of the room gets the BoxCollider its asset would have, and is tapped where it is on screen.</summary>
+    static void TapModel(string path)
+    {
+        var go = GameObject.Find(path);
+        var camera = GameObject.Find("Main Camera Room");
+        if (go == null || !go.activeInHierarchy || camera == null)
+        {
+            output.WriteLine("tap: " + path + " is not on screen");
+            return;
+        }
+        if (!go.components().OfType<BoxCollider>().Any()) go.AddComponent<BoxCollider>();
+        var p = camera.GetComponent<Camera>().WorldToScreenPoint(go.transform.position);
+        Tap(p.x, p.y);
+    }
 
     static void Drag(float x1, float y1, float x2, float y2)
     {

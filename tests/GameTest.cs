@@ -82,15 +82,6 @@ public abstract class GameTest : IDisposable
         return string.Join("\r\n", lines) + "\r\n";
     }
 
-    /// <summary>Gives a model's placeholder a collider where the model's would be, and taps it.</summary>
-    protected void TapModel(string path, string camera = "Main Camera Room")
-    {
-        var target = GameObject.Find(path);
-        target.AddComponent<BoxCollider>();
-        var p = GameObject.Find(camera).GetComponent<Camera>().WorldToScreenPoint(target.transform.position);
-        Run(string.Format(System.Globalization.CultureInfo.InvariantCulture, "tap {0} {1}", p.x, p.y));
-    }
-
     /// <summary>Clicks through the host; the path starts at the active object of its first name.</summary>
     protected void Click(string path, string method, int? number = null)
     {

@@ -142,8 +142,10 @@ public class ItemTests : GameTest
         Assert.Equal(1, Params.RoomPage);
         Assert.NotNull(At("Room/RoomBase/room_02(Clone)"));
         Assert.Null(At("Canvas/UiRoomItemPutButtonRight(Clone)"));
+        Assert.Equal("2/2", TextAt("CanvasEffectRoomItemPut/IconRoom/TextNo"));
         Run("click Canvas/UiRoomItemPutButtonLeft(Clone) OnClickLeft", "wait 1");
         Assert.Equal(0, Params.RoomPage);
+        Assert.Equal("1/2", TextAt("CanvasEffectRoomItemPut/IconRoom/TextNo"));
         Assert.NotNull(At("Room/RoomBase/room_00(Clone)"));
         Run("click Canvas/UiRoomItemPut/ButtonEnter OnClickEnter", "wait 2");
         Assert.True(Params.RoomItemPut[0, 0]);

@@ -55,7 +55,7 @@ public class LibraryTests : GameTest
         });
         Localize.SetMelvitiaDat(Settings(0, 3, 0, 9, 9));
         var camera = GameObject.Find("Main Camera Room").transform;
-        TapModel("Room/RoomBase/Item1/room_cat_item_lv002(Clone)/cat/cat_normal");
+        Run("tap Room/RoomBase/Item1/room_cat_item_lv002(Clone)/cat/cat_normal");
         Assert.NotNull(At("Canvas/UiRoomCamera(Clone)"));
         Assert.Null(At("Canvas/UiRoomNormal"));
         Assert.Equal(1, Params.ColliderCatNo);
@@ -70,9 +70,9 @@ public class LibraryTests : GameTest
         Run("click Canvas/UiRoomCamera(Clone)/Slider OnSliderChange 30");
         Assert.Equal(15f, (camera.position - cat).magnitude, 1);
 
-        TapModel("Room/RoomBase/Item0/room_cat_item_lv001(Clone)/coin/coin");
+        Run("tap Room/RoomBase/Item0/room_cat_item_lv001(Clone)/coin/coin");
         Assert.Equal(Params.ItemCoin[0], Params.CoinCount);
-        TapModel("Room/RoomBase/Item0/room_cat_item_lv001(Clone)/cat/cat_normal");
+        Run("tap Room/RoomBase/Item0/room_cat_item_lv001(Clone)/cat/cat_normal");
         Assert.Equal(0, Params.ColliderCatNo);
         Run("wait 1.5");
 
@@ -111,13 +111,13 @@ public class LibraryTests : GameTest
     public void ATappedCatsNumberComesFromItsModelsNames()
     {
         StartInRoom(() => { Put(0, 0, 12, "Come", 1); Put(0, 1, 76, "Come", 1, x: 6); Put(0, 2, 4, "Come", 1, x: -6); });
-        TapModel("Room/RoomBase/Item0/room_cat_item_lv013(Clone)/cat01/cat_normal");
+        Run("tap Room/RoomBase/Item0/room_cat_item_lv013(Clone)/cat01/cat_normal");
         Assert.Equal("013_01", Params.CatId[Params.ColliderCatNo]);
         Run("wait 1.5");
-        TapModel("Room/RoomBase/Item1/room_cat_item_lv077(Clone)/lv077/cat_normal");
+        Run("tap Room/RoomBase/Item1/room_cat_item_lv077(Clone)/lv077/cat_normal");
         Assert.Equal("077", Params.CatId[Params.ColliderCatNo]);
         Run("wait 1.5");
-        TapModel("Room/RoomBase/Item2/room_cat_item_lv005(Clone)/cat/cat_normal");
+        Run("tap Room/RoomBase/Item2/room_cat_item_lv005(Clone)/cat/cat_normal");
         Assert.Equal("005", Params.CatId[Params.ColliderCatNo]);
     }
 }

@@ -42,10 +42,12 @@ public class RoomTests : GameTest
     public void TappingACoinPaysTheItemsCoinAndTheCounterClimbs()
     {
         StartInRoom(() => { Put(0, 0, 12, "Come", 1, coin: true); PlayerPrefs.SetInt("CoinCount", 100); });
-        TapModel("Room/RoomBase/Item0/room_cat_item_lv013(Clone)/coin/coin");
+        Run("tap Room/RoomBase/Item0/room_cat_item_lv013(Clone)/coin/coin");
         Assert.Equal(100 + Params.ItemCoin[12], Params.CoinCount);
         Assert.False(Params.RoomItemCoin[0, 0]);
         Assert.NotNull(At("Canvas/CoinText(Clone)"));
+        Run("tap Room/RoomBase/Item0/room_cat_item_lv013(Clone)/coin/coin");
+        Assert.Equal(100 + Params.ItemCoin[12], Params.CoinCount);
         Run("wait 1.5");
         Assert.Equal((100 + Params.ItemCoin[12]).ToString(), TextAt("CanvasEffectRoom/IconCoin/Text"));
         Assert.Null(At("Canvas/CoinText(Clone)"));
@@ -55,7 +57,7 @@ public class RoomTests : GameTest
     public void AnEmptyBowlOffersARefillAndAnyOtherBowlRefuses()
     {
         StartInRoom(() => { Put(0, 0, 0, "Bey", 30); Put(1, 0, 0, "Wait", 1); PlayerPrefs.SetInt("RoomPageMax", 1); });
-        TapModel("Room/RoomBase/Item0/room_item_lv001(Clone)/ie");
+        Run("tap Room/RoomBase/Item0/room_item_lv001(Clone)/ie");
         Assert.NotNull(At("Canvas/DialogOkawari(Clone)"));
         Run("click Canvas/DialogOkawari(Clone)/Line/ButtonYes OnClickYes", "wait 2");
         Assert.Equal(2, Debug.Lines.Count(l => l == "Scene: Room"));
@@ -63,7 +65,7 @@ public class RoomTests : GameTest
         Assert.True((DateTime.Now - DateTime.Parse(Params.RoomItemPutTime[0, 0])).TotalSeconds < 60);
 
         Run("click Canvas/UiRoomButtonRight(Clone) OnClickRight", "wait 1");
-        TapModel("Room/RoomBase/Item0/room_item_lv001(Clone)/ie");
+        Run("tap Room/RoomBase/Item0/room_item_lv001(Clone)/ie");
         Assert.NotNull(At("Canvas/DialogOkawariError(Clone)"));
         Assert.Null(At("Canvas/DialogOkawari(Clone)"));
         Run("click Canvas/DialogOkawariError(Clone)/Line/ButtonOk OnClickOk", "wait 1");

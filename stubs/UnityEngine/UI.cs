@@ -10,7 +10,9 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string value = "";
+        /// <summary>Reads "" after a null, as in Unity.</summary>
+        public string text { get { return value; } set { this.value = value ?? ""; } }
         public Font font;
         public int fontSize = 14;
         public float lineSpacing = 1;
