@@ -16,6 +16,7 @@ public class DialogImageSave : MonoBehaviour
     private SoundController SoundController;
     private RectTransform RectTransform;
     private RawImage RawImage;
+    private Texture2D Texture2D;
 
     private bool IsTwitter;
 
@@ -46,7 +47,7 @@ public class DialogImageSave : MonoBehaviour
         texture.LoadImage(File.ReadAllBytes(filePath));
         texture.filterMode = FilterMode.Point;
 
-        RawImage.texture = texture;
+        RawImage.texture = Texture2D = texture;
 
         //もし言語がロシア語かスペイン語だったら
         if (Localize.Language == 2 || Localize.Language == 3)
@@ -76,6 +77,14 @@ public class DialogImageSave : MonoBehaviour
         // Guards against repeated taps while the tweet UI is open; it is never reset because the
         // dialog closes afterwards.
         IsTwitter = false;
+    }
+
+    /***
+     * 読み込んだテクスチャはダイアログと一緒に破棄する
+     */
+    void OnDestroy()
+    {
+        Destroy(Texture2D);
     }
 
     /***

@@ -11,6 +11,7 @@ public class DialogOsusume : MonoBehaviour
 	private Image Image;
 	private RectTransform RectTransform;
 	private RawImage RawImage;
+	private Texture2D Texture2D;
 	private SoundController SoundController;
 
 	private void Start()
@@ -40,8 +41,16 @@ public class DialogOsusume : MonoBehaviour
 			t.LoadImage(File.ReadAllBytes(path));
 			// Point filtering keeps the scaled image from being smoothed.
 			t.filterMode = FilterMode.Point;
-			RawImage.texture = t;
+			RawImage.texture = Texture2D = t;
 		}
+	}
+
+	/// <summary>
+	/// The texture loaded from the file goes with the dialog; the prefab's own one stays.
+	/// </summary>
+	private void OnDestroy()
+	{
+		Destroy(Texture2D);
 	}
 
 	public void OnClickDownload()

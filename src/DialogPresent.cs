@@ -18,8 +18,8 @@ public class DialogPresent : MonoBehaviour
 	private Image Image;
 	private SoundController SoundController;
 	/// <summary>
-	/// Set by the movie, tweet and review clicks and never cleared, so only one action runs per
-	/// dialog. After that, Cancel is ignored as well.
+	/// Set by the movie, tweet and review clicks, so only one action runs per dialog. After that,
+	/// Cancel is ignored as well. A movie press that finds no ad ready clears it again.
 	/// </summary>
 	private bool IsTwitter;
 	private bool isReviewPresent;
@@ -143,7 +143,7 @@ public class DialogPresent : MonoBehaviour
         if (Localize.RewardAdSelect == Localize.RewardAdCompanyType.UnityAds)
         {
             // If the chosen network is not ready, the other one is tried. If neither is ready,
-            // nothing is shown.
+            // nothing is shown and the dialog takes presses again.
             if (Advertisement.isInitialized && Advertisement.IsReady())
             {
                 var c = new ShowOptions();
@@ -153,6 +153,10 @@ public class DialogPresent : MonoBehaviour
             else if (AppLovin.IsIncentInterstitialReady())
             {
                 AppLovin.ShowRewardedInterstitial();
+            }
+            else
+            {
+                IsTwitter = false;
             }
         }
         else if (Localize.RewardAdSelect == Localize.RewardAdCompanyType.AppLovin)
@@ -166,6 +170,10 @@ public class DialogPresent : MonoBehaviour
                 var c = new ShowOptions();
                 c.resultCallback = this.UnityAdsCallbak;
                 Advertisement.Show(null, c);
+            }
+            else
+            {
+                IsTwitter = false;
             }
         }
         SoundController.SeClickPlay();

@@ -14,6 +14,7 @@ public class DialogUiLibraryCat : MonoBehaviour
     GameObject GameObjecRawImage;
     RectTransform RectTransform;
     RawImage RawImage;
+    Texture2D Texture2D;
 
     SoundController SoundController;
 
@@ -90,7 +91,7 @@ public class DialogUiLibraryCat : MonoBehaviour
             texture.filterMode = FilterMode.Point;
 
             // テクスチャをRawImageに張り付け
-            RawImage.texture = texture;
+            RawImage.texture = Texture2D = texture;
         }
         else
         {
@@ -105,6 +106,12 @@ public class DialogUiLibraryCat : MonoBehaviour
 
         // 見終わったのでViewに変える。
         Params.SetLiblaryCatStatus(Params.LibraryCatNo, Params.LiblaryCatStatusType.View);
+    }
+
+    // 読み込んだテクスチャはダイアログと一緒に破棄する
+    void OnDestroy()
+    {
+        Destroy(Texture2D);
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ public class DialogUiLibraryPicture : MonoBehaviour
     GameObject GameObjecRawImage;
     RectTransform RectTransform;
     RawImage RawImage;
+    Texture2D Texture2D;
 
     SoundController SoundController;
 
@@ -46,8 +47,14 @@ public class DialogUiLibraryPicture : MonoBehaviour
             texture.filterMode = FilterMode.Point;
 
             // テクスチャをRawImageに張り付け
-            RawImage.texture = texture;
+            RawImage.texture = Texture2D = texture;
         }
+    }
+
+    // 読み込んだテクスチャはダイアログと一緒に破棄する
+    void OnDestroy()
+    {
+        Destroy(Texture2D);
     }
     /// <summary>
     /// This dialog has no Line child, so RawImage is the part that scales out.

@@ -259,11 +259,11 @@ public class UiRoomCamera : MonoBehaviour
 					GameObjectGrandParentName = hit.collider.gameObject.transform.parent.gameObject.transform.parent.gameObject.name;
 					
 					//アイテムNo、アイテムコインテーブル参照用
-					if (GameObjectGrandParentName.Substring(0, 16) == "room_cat_item_lv") {
+					if (GameObjectGrandParentName.StartsWith("room_cat_item_lv")) {
 						// The item index also selects the coin amount from ItemCoin.
 						Params.ColliderItemNo = int.Parse(GameObjectGrandParentName.Substring(16, 3)) - 1;
 					}
-					else if(GameObjectGrandParentName.Substring(0, 12) == "room_item_lv") {
+					else if(GameObjectGrandParentName.StartsWith("room_item_lv")) {
 						Params.ColliderItemNo = int.Parse(GameObjectGrandParentName.Substring(12, 3)) - 1;
 					}
 

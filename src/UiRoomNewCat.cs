@@ -25,7 +25,7 @@ public class UiRoomNewCat : MonoBehaviour
 
         NewCatCamera();
 
-        IsNewCat = false;
+        IsNewCat = true;
     }
 
     public void NewCatCamera()

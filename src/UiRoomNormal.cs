@@ -316,7 +316,7 @@ public class UiRoomNormal : MonoBehaviour
 	void OnApplicationPause(bool pauseStatus) {
 		if (pauseStatus) {
 			PauseTime = System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm:ss");
-		} else {
+		} else if (PauseTime != null) {
 			if ((System.DateTime.Now - System.DateTime.Parse (PauseTime)).TotalSeconds > 180 && GameObjectCanvas.transform.FindChild ("DialogPresent(Clone)") == null && GameObjectCanvas.transform.FindChild ("DialogImageSave(Clone)") == null) {
 				UnityEngine.SceneManagement.SceneManager.LoadScene ("Melvitia");
 			}
@@ -425,12 +425,12 @@ public class UiRoomNormal : MonoBehaviour
 			}
 			if (colName == "ie") {
 				// A food bowl with a cat sitting at it always gives the refill error dialog.
-				if (colParentName.Substring (0, 16) == "room_cat_item_lv") {
+				if (colParentName.StartsWith ("room_cat_item_lv")) {
 					Params.ColliderItemNo = int.Parse (colParentName.Substring (16, 3)) - 1;
 					Params.isRoomDialog = true;
 					GameObjectPrefab = (GameObject)Instantiate (Resources.Load ("Prefabs/Ui/DialogOkawariError"));
 					GameObjectPrefab.transform.SetParent (GameObjectCanvas.transform, false);
-				} else if (colParentName.Substring (0, 12) == "room_item_lv") {
+				} else if (colParentName.StartsWith ("room_item_lv")) {
 					// "room_item_lv" is 12 characters long, so the three-digit level follows it.
 					Params.ColliderItemNo = int.Parse (colParentName.Substring (12, 3)) - 1;
 					Params.isRoomDialog = true;
@@ -457,9 +457,9 @@ public class UiRoomNormal : MonoBehaviour
 				// grandparent.
 				string colParentParentName = hit.collider.gameObject.transform.parent.gameObject.transform.parent.gameObject.name;
 
-				if (colParentParentName.Substring (0, 16) == "room_cat_item_lv") {
+				if (colParentParentName.StartsWith ("room_cat_item_lv")) {
 					Params.ColliderItemNo = int.Parse (colParentParentName.Substring (16, 3)) - 1;
-				} else if (colParentParentName.Substring (0, 12) == "room_item_lv") {
+				} else if (colParentParentName.StartsWith ("room_item_lv")) {
 					Params.ColliderItemNo = int.Parse (colParentParentName.Substring (12, 3)) - 1;
 				}
 
