@@ -26,9 +26,9 @@ public class DialogLicense : MonoBehaviour
 	{
 		// The close hands the destroy to iTweenCallback through "oncomplete", so the panel
 		// finishes shrinking before it disappears.
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.4, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4, "onupdate", "SetAlpha"));
 		SoundController.SeClickPlay();
 	}
 

@@ -38,9 +38,9 @@ public class DialogOkawari : MonoBehaviour
 		Params.isOkawari = true;
 		// This tween has no oncomplete. The dialog is never destroyed here, because loading the
 		// scene removes it.
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.4, "easetype", "easeInBack"));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.4, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4, "easetype", "easeInBack"));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4, "onupdate", "SetAlpha"));
 		Params.AdMobBannerView.Hide();
 		// Params.CalcOkawari and the scene load wait in MaskInCallback until the mask transition
 		// has finished.
@@ -51,9 +51,9 @@ public class DialogOkawari : MonoBehaviour
 
 	public void OnClickNo()
 	{
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.4, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4, "onupdate", "SetAlpha"));
 		SoundController.SeNoPlay();
 	}
 

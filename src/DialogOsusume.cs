@@ -59,17 +59,17 @@ public class DialogOsusume : MonoBehaviour
 		PlayerPrefs.SetString("MelvitiaAdRequestFinish", Localize.MelvitiaAdUrl);
 		Application.OpenURL(Localize.MelvitiaAdUrl);
 		Params.GoogleAnalytics.LogEvent("Android_melvitia", "Ad", string.Format("Level{0}", Params.LevelNo), 0);
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 		SoundController.SeClickPlay();
 	}
 
 	public void OnClickCancel()
 	{
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 		SoundController.SeClickPlay();
 	}
 

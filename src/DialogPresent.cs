@@ -103,9 +103,9 @@ public class DialogPresent : MonoBehaviour
         yield return new WaitForSeconds(5);
 
         PlayerPrefs.SetInt("ReviewRequestFinish", 1);
-        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
-        Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-        iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+        Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
         Params.PresentConfirmType = Params.PresentType.Review;
         GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/DialogPresentGet"));
         GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
@@ -193,18 +193,18 @@ public class DialogPresent : MonoBehaviour
             int adHourCount = PlayerPrefs.GetInt("AdHourCount", 0);
             adHourCount++;
             PlayerPrefs.SetInt("AdHourCount", adHourCount);
-            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
-            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-            iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+            iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
             Params.PresentConfirmType = Params.PresentType.Ad;
             GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/DialogPresentGet"));
             GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
         }
         else
         {
-            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-            iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+            iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
         }
     }
 
@@ -229,9 +229,9 @@ public class DialogPresent : MonoBehaviour
             int adHourCount = PlayerPrefs.GetInt("AdHourCount", 0);
             adHourCount++;
             PlayerPrefs.SetInt("AdHourCount", adHourCount);
-            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
-            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-            iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+            Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+            iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
             Params.PresentConfirmType = Params.PresentType.Ad;
             GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/DialogPresentGet"));
             GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
@@ -267,18 +267,18 @@ public class DialogPresent : MonoBehaviour
 			// The daily TwitterDate is stored only on success, separately from the hourly
 			// TwitterHour stamp set when the dialog opened.
 			PlayerPrefs.SetString("TwitterDate", DateTime.Now.ToString("yyyyMMdd"));
-			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
-			Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-			iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+			Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 			Params.PresentConfirmType = Params.PresentType.Twitter;
 			GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/DialogPresentGet"));
 			GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
 		}
 		else
 		{
-			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-			Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-			iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+			Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+			iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 		}
 	}
 
@@ -301,9 +301,9 @@ public class DialogPresent : MonoBehaviour
 		{
 			return;
 		}
-		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0, "y", (float)0, "z", (float)0, "time", 0.40000000596046448, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
-		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, (float)0.375);
-		iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0, "time", 0.40000000596046448, "onupdate", "SetAlpha"));
+		iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+		Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
+		iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 		SoundController.SeClickPlay();
 	}
 

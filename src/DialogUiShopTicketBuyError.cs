@@ -33,12 +33,12 @@ public class DialogUiShopTicketBuyError : MonoBehaviour
 
     public void OnClickOk()
     {
-        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0.0, "y", (float)0.0, "z", (float)0.0, "time", (float)0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0.0f, "y", 0.0f, "z", 0.0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
 
         // The alpha is set to 0.375 first so the backdrop matches the value the fade tween starts
         // from, with no jump on the first frame.
         Image.color = new Color( Image.color.r, Image.color.g, Image.color.b, 0.375f);
-        iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.375, "to", (float)0.0, "time", (float)0.4, "onupdate", "SetAlpha"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0.0f, "time", 0.4f, "onupdate", "SetAlpha"));
 
         SoundController.SeYesPlay();
     }

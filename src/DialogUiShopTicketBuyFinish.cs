@@ -44,12 +44,12 @@ public class DialogUiShopTicketBuyFinish : MonoBehaviour
 
     public void OnClickOk()
     {
-        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", (float)0.0, "y", (float)0.0, "z", (float)0.0, "time", (float)0.4, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
+        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0.0f, "y", 0.0f, "z", 0.0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback", "oncompletetarget", gameObject));
 
         // The alpha is set to the fade's start value (0.812) before the tween, the same as in the
         // error dialog.
         RawImage.color = new Color( RawImage.color.r, RawImage.color.g, RawImage.color.b, 0.812f);
-        iTween.ValueTo(gameObject, iTween.Hash("from", (float)0.812, "to", (float)0.0, "time", (float)0.4, "onupdate", "SetAlpha"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 0.812f, "to", 0.0f, "time", 0.4f, "onupdate", "SetAlpha"));
 
         SoundController.SeYesPlay();
     }

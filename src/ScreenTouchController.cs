@@ -35,8 +35,7 @@ public class ScreenTouchController : MonoBehaviour {
 	public static TouchInfo GetTouch(){
 		if( Input.touchCount >0 ){
 			// Only the first finger is read; other touches are ignored.
-			TouchInfo Touch = (TouchInfo)(Input.GetTouch(0).phase);
-			return Touch;
+			return (TouchInfo)Input.GetTouch(0).phase;
 		}
 		return TouchInfo.None;
 	}

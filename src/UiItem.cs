@@ -89,7 +89,7 @@ public class UiItem : MonoBehaviour
                         // front. Later pages are filled by PageChangeCallback.
                         if (j <= 1)
                         {
-                            GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[(j * 8) + i] + 1)));
+                            GameObjectPrefab = (GameObject)Instantiate(Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[(j * 8) + i] + 1)));
                             GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 
                             if (Localize.Language == (int)Localize.LanguageType.Cn ||
@@ -105,7 +105,7 @@ public class UiItem : MonoBehaviour
 
                             if (Params.ItemNew[(j * 8) + i])
                             {
-                                GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Ui/New"));
+                                GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/New"));
                                 GameObjectPrefab.transform.SetParent(GameObjectButton.transform, false);
                             }
                         }
@@ -140,7 +140,7 @@ public class UiItem : MonoBehaviour
         // With no items this screen hands straight over to UiItemGohan after setup.
         if (Params.ItemCount == 0)
         {
-            GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Ui/UiItemGohan"));
+            GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/UiItemGohan"));
             GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
 
             Params.isUiItem = true;
@@ -163,7 +163,7 @@ public class UiItem : MonoBehaviour
         // ButtonNo must be 0 to 7 within the page. For example, page 2 button 5 is item 21.
         Params.ItemItemNo = PagingScrollViewController.GetPage() * 8 + ButtonNo;
 
-        GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Ui/DialogUiItem"));
+        GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/DialogUiItem"));
         GameObjectPrefab.transform.SetParent(GameObjectCanvas2.transform, false);
 
         SoundController.SeClickPlay();
@@ -171,7 +171,7 @@ public class UiItem : MonoBehaviour
 
     public void OnClickGohan()
     {
-        GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Ui/UiItemGohan"));
+        GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/UiItemGohan"));
         GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
 
         Params.isUiItem = true;
@@ -230,12 +230,12 @@ public class UiItem : MonoBehaviour
 
                         if (Params.ItemNew[Next * 8 + i])
                         {
-                            GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Ui/New"));
+                            GameObjectPrefab = (GameObject)Instantiate(Resources.Load("Prefabs/Ui/New"));
                             GameObjectPrefab.transform.SetParent(GameObjectButton.transform, false);
                         }
                     }
 
-                    GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[Next * 8 + i] + 1)));
+                    GameObjectPrefab = (GameObject)Instantiate(Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[Next * 8 + i] + 1)));
                     GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
                 }
             }
@@ -280,7 +280,7 @@ public class UiItem : MonoBehaviour
 
                     // No labels are set here. This relies on the page having been labelled at
                     // start or on a forward move.
-                    GameObjectPrefab = (GameObject)Instantiate((GameObject)Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[Next * 8 + i] + 1)));
+                    GameObjectPrefab = (GameObject)Instantiate(Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.ItemNo[Next * 8 + i] + 1)));
                     GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
                 }
             }

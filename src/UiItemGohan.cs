@@ -25,15 +25,15 @@ public class UiItemGohan : MonoBehaviour
 		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
 		// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-		if ((int)Localize.Language == 2 || (int)Localize.Language == 3)
+		if (Localize.Language == 2 || Localize.Language == 3)
 		{
 			transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 			transform.FindChild("ButtonItem/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 			transform.FindChild("IconGohan/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 		}
-		transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.ItemText[(int)Localize.Language];
-		transform.FindChild("ButtonItem/Text").gameObject.GetComponent<Text>().text = Localize.ItemText[(int)Localize.Language];
-		transform.FindChild("IconGohan/Text").gameObject.GetComponent<Text>().text = Localize.GohanText[(int)Localize.Language];
+		transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.ItemText[Localize.Language];
+		transform.FindChild("ButtonItem/Text").gameObject.GetComponent<Text>().text = Localize.ItemText[Localize.Language];
+		transform.FindChild("IconGohan/Text").gameObject.GetComponent<Text>().text = Localize.GohanText[Localize.Language];
 
 		// 解析ツールにログを送信
 		Params.GoogleAnalytics.LogScreen("Android_ItemGohan");
@@ -62,11 +62,11 @@ public class UiItemGohan : MonoBehaviour
 						GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 					
 						// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-						if ((int)Localize.Language == 2 || (int)Localize.Language == 3)
+						if (Localize.Language == 2 || Localize.Language == 3)
 						{
 							GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 						}
-						GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.ItemName[(int)Localize.Language, Params.GohanNo[i * 8 + j]];
+						GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.ItemName[Localize.Language, Params.GohanNo[i * 8 + j]];
 						// A zero put count hides the counter badge instead of showing "x0".
 						if(Params.GohanPutCount[i * 8 + j] == 0)
 						{

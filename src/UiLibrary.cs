@@ -38,11 +38,11 @@ public class UiLibrary : MonoBehaviour
 		SoundController.BgmShopPlay();
 
 		// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-		if ((int)Localize.Language == 2 || (int)Localize.Language == 3)
+		if (Localize.Language == 2 || Localize.Language == 3)
 		{
 			transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 		}
-		transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.LibraryText[(int)Localize.Language];
+		transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.LibraryText[Localize.Language];
 
 		// 解析ツールにログを送信
 		Params.GoogleAnalytics.LogScreen("Android_Library");
@@ -97,11 +97,11 @@ public class UiLibrary : MonoBehaviour
 					GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Cat").gameObject.transform, false);
 
 					// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-					if ((int)Localize.Language == 2 || (int)Localize.Language == 3)
+					if (Localize.Language == 2 || Localize.Language == 3)
 					{
 						GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 					}
-					GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.CatName[(int)Localize.Language, PageNo * 8 + i];
+					GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.CatName[Localize.Language, PageNo * 8 + i];
 				}
 				// みんなのボタンの番号を変更する
 				GameObjectButton.transform.FindChild("TextNo").gameObject.GetComponent<Text>().text = string.Format("No{0}", PageNo * 8 + i + 1);
@@ -221,11 +221,11 @@ public class UiLibrary : MonoBehaviour
 						else
 						{
 							// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-							if ((int)Localize.Language == 2 || (int)Localize.Language == 3)
+							if (Localize.Language == 2 || Localize.Language == 3)
 							{
 								GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 							}
-							GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.CatName[(int)Localize.Language, PageCheck * 8 + i];
+							GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().text = Localize.CatName[Localize.Language, PageCheck * 8 + i];
 						}
 						// みんなのボタンの番号を変更する
 						GameObjectButton.transform.FindChild("TextNo").gameObject.GetComponent<Text>().text = string.Format("No{0}", PageCheck * 8 + i + 1);

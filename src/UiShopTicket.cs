@@ -37,13 +37,13 @@ public class UiShopTicket : MonoBehaviour
         }
 
         //文言表示
-        transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.ShopText[(int)Localize.Language];
+        transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().text = Localize.ShopText[Localize.Language];
         // Localize arrays are indexed by the language enum value. TicketCountName is a format
         // string whose {0} takes the bundle size.
-        transform.FindChild("Page/Button1/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[(int)Localize.Language], Params.TicketBuyMultiply[0]);
-        transform.FindChild("Page/Button2/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[(int)Localize.Language], Params.TicketBuyMultiply[1]);
-        transform.FindChild("Page/Button3/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[(int)Localize.Language], Params.TicketBuyMultiply[2]);
-        transform.FindChild("Page/Button4/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[(int)Localize.Language], Params.TicketBuyMultiply[3]);
+        transform.FindChild("Page/Button1/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[Localize.Language], Params.TicketBuyMultiply[0]);
+        transform.FindChild("Page/Button2/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[Localize.Language], Params.TicketBuyMultiply[1]);
+        transform.FindChild("Page/Button3/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[Localize.Language], Params.TicketBuyMultiply[2]);
+        transform.FindChild("Page/Button4/TextName").gameObject.GetComponent<Text>().text = string.Format(Localize.TicketCountName[Localize.Language], Params.TicketBuyMultiply[3]);
         // Price is the current level's coin value times the bundle factor. For example, LevelCoin
         // 10 and TicketBuyPrice 3 shows "30". Indexes 0 to 3 map to Button1 to Button4.
         transform.FindChild("Page/Button1/TextPrice").gameObject.GetComponent<Text>().text = string.Format("{0}", Params.LevelCoin[Params.LevelNo] * Params.TicketBuyPrice[0]);
