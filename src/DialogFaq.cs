@@ -22,8 +22,8 @@ public class DialogFaq : MonoBehaviour
         // Requires an object named "SoundController" in the scene, or this throws.
         SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
-        //もし言語がロシア語かスペイン語だったら
-        if (Localize.Language == 2 || Localize.Language == 3)
+        //もし言語が中国語か台湾語だったら
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
         }

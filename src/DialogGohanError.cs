@@ -21,8 +21,8 @@ public class DialogGohanError : MonoBehaviour
 
         SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
-        //もし言語がロシア語かスペイン語だったら
-        if (Localize.Language == 2 || Localize.Language == 3)
+        //もし言語が中国語か台湾語だったら
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;

@@ -49,8 +49,8 @@ public class DialogImageSave : MonoBehaviour
 
         RawImage.texture = Texture2D = texture;
 
-        //もし言語がロシア語かスペイン語だったら
-        if (Localize.Language == 2 || Localize.Language == 3)
+        //もし言語が中国語か台湾語だったら
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Line/TextTwitter").gameObject.GetComponent<Text>().font = Localize.FontArial;

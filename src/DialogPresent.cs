@@ -31,7 +31,7 @@ public class DialogPresent : MonoBehaviour
 		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 		IsTwitter = false;
 		isReviewPresent = false;
-        if (Localize.Language == 2 || Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
             transform.FindChild("Line/TextReview").gameObject.GetComponent<Text>().font = Localize.FontArial;

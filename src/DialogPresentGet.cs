@@ -28,8 +28,8 @@ public class DialogPresentGet : MonoBehaviour
 
         // Languages 2 and 3 switch these labels to Arial; the prefab font is kept for every other
         // language index.
-        if (Localize.Language == 2 ||
-            Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 

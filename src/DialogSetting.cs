@@ -39,8 +39,8 @@ public class DialogSetting : MonoBehaviour
 
         ToggleSe.isOn = Params.SettingSe;
 
-        if (Localize.Language == 2 ||
-            Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 

@@ -70,8 +70,8 @@ public class DialogTicket : MonoBehaviour
             GameObjectUiRoomNormal = GameObject.Find("UiRoomNormal(Clone)");
         }
 
-        if (Localize.Language == 2 ||
-            Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 

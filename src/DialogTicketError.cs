@@ -20,8 +20,8 @@ public class DialogTicketError : MonoBehaviour
 
         SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
-        if (Localize.Language == 2 ||
-            Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn ||
+            Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 

@@ -19,7 +19,7 @@ public class DialogUiShopCoin : MonoBehaviour
 				Image = GetComponent<Image> ();
 				SoundController = GameObject.Find ("SoundController").GetComponent<SoundController> ();
 				
-				if (Localize.Language == 2 || Localize.Language == 3) {
+				if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw) {
 						transform.FindChild ("Line/TextName").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 						transform.FindChild ("Line/TextDetail").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 						transform.FindChild ("Line/TextPrice").gameObject.GetComponent<Text> ().font = Localize.FontArial;

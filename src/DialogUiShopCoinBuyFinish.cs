@@ -13,7 +13,7 @@ public class DialogUiShopCoinBuyFinish : MonoBehaviour
 
 				Destroy (GameObject.Find ("DialogUiShopCoin(Clone)"));
 
-				if (Localize.Language == 2 || Localize.Language == 3) {
+				if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw) {
 						transform.FindChild ("Line/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 						transform.FindChild ("Line/Icon/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 				}

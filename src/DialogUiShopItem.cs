@@ -18,7 +18,7 @@ public class DialogUiShopItem : MonoBehaviour
 				GameObjectPrefab = Instantiate (Resources.Load (string.Format ("Prefabs/Item/item_lv{0:D3}", Params.ShopItemNo + 1))) as GameObject;
 				GameObjectPrefab.transform.SetParent (transform.FindChild ("Line/Item").gameObject.transform, false);
 				
-				if (Localize.Language == 2 || Localize.Language == 3) {
+				if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw) {
 						transform.FindChild ("Line/TextName").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 						transform.FindChild ("Line/ButtonBuy/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 				}

@@ -15,7 +15,7 @@ public class DialogUiShopItemBuyError : MonoBehaviour
 				Image = GetComponent<Image> ();
 				SoundController = GameObject.Find ("SoundController").GetComponent<SoundController> ();
 				
-				if (Localize.Language == 2 || Localize.Language == 3) {
+				if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw) {
 						transform.FindChild ("Line/Icon/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 				}
 				transform.FindChild ("Line/Icon/Text").gameObject.GetComponent<Text> ().text = Localize.DialogUiShopItemBuyTitleText [Localize.Language];

@@ -45,8 +45,8 @@ public class DialogUiShopItemBuyFinish : MonoBehaviour
 		GameObjectPrefab.transform.SetParent(transform.FindChild("Line/Item").gameObject.transform, false);
 
 		// フォント
-		if (Localize.Language == 2
-			|| Localize.Language == 3)
+		if (Localize.Language == (int)Localize.LanguageType.Cn
+			|| Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			// Languages 2 and 3 switch every text on this dialog to the Arial font before the
 			// strings are set.

@@ -37,8 +37,8 @@ public class DialogUiShopRoom : MonoBehaviour
 		GameObjectPrefab.transform.SetParent(transform.FindChild("Line/Room/Room").gameObject.transform, false);
 
 		// フォント
-		if (Localize.Language == 2
-			|| Localize.Language == 3)
+		if (Localize.Language == (int)Localize.LanguageType.Cn
+			|| Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			transform.FindChild("Line/TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 			transform.FindChild("Line/ButtonBuy/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;

@@ -33,8 +33,8 @@ public class DialogUiShopTicketBuy : MonoBehaviour
 		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
 		// フォント
-		if (Localize.Language == 2
-			|| Localize.Language == 3)
+		if (Localize.Language == (int)Localize.LanguageType.Cn
+			|| Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			transform.FindChild("Line/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 			transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;

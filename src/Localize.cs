@@ -1865,24 +1865,24 @@ public class Localize : MonoBehaviour
 	/// banner URL, and before the coroutines start.
 	/// </summary>
 	void Start () {
-		// The case numbers must match LanguageType and the row order of every table below. Any
-		// language not listed falls back to English (1).
+		// LanguageType must match the row order of every table below. Any language not listed
+		// falls back to English.
 		switch (Application.systemLanguage) {
 		case SystemLanguage.Japanese:
-			Language = 0;
+			Language = (int)LanguageType.Jp;
 			break;
 		case SystemLanguage.Chinese:
 		case SystemLanguage.ChineseSimplified:
-			Language = 2;
+			Language = (int)LanguageType.Cn;
 			break;
 		case SystemLanguage.ChineseTraditional:
-			Language = 3;
+			Language = (int)LanguageType.Tw;
 			break;
 		case SystemLanguage.Spanish:
-			Language = 4;
+			Language = (int)LanguageType.Sp;
 			break;
 		default:
-			Language = 1;
+			Language = (int)LanguageType.En;
 			break;
 		}
 

@@ -6,16 +6,16 @@ public class LogoSet : MonoBehaviour {
 	void Start () {
 		// Languages 2 and 3 also change the subtitle font; 1 and 4 change only the main logo, and
 		// other values keep the scene fonts.
-		if(Localize.Language == 2 || Localize.Language == 3){
+		if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw){
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().fontSize = 98;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().lineSpacing = 0.9f;
 			transform.FindChild("Text_logo_sub").gameObject.GetComponent<Text>().font = Localize.FontArial;
-		}else if(Localize.Language == 1){
+		}else if(Localize.Language == (int)Localize.LanguageType.En){
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().fontSize = 98;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().lineSpacing = 0.9f;
-		}else if(Localize.Language == 4){
+		}else if(Localize.Language == (int)Localize.LanguageType.Sp){
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().fontSize = 98;
 			transform.FindChild("Text_logo").gameObject.GetComponent<Text>().lineSpacing = 0.9f;

@@ -73,20 +73,20 @@ public class TransitionScaleMask : MonoBehaviour
 
         // Languages 1 to 4 all get the large logo font, while 2 and 3 also change the subtitle
         // font and 4 replaces the extra text.
-        if (Localize.Language == 2 || Localize.Language == 3)
+        if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
         {
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().fontSize = 98;
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().lineSpacing = 0.9f;
             transform.FindChild("Logo/Text_logo_sub").gameObject.GetComponent<Text>().font = Localize.FontArial;
         }
-        else if (Localize.Language == 1)
+        else if (Localize.Language == (int)Localize.LanguageType.En)
         {
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().fontSize = 98;
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().lineSpacing = 0.9f;
         }
-        else if (Localize.Language == 4)
+        else if (Localize.Language == (int)Localize.LanguageType.Sp)
         {
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().font = Localize.FontNikumaru;
             transform.FindChild("Logo/Text_logo").gameObject.GetComponent<Text>().fontSize = 98;

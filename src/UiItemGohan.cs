@@ -24,8 +24,8 @@ public class UiItemGohan : MonoBehaviour
 		TransitionScaleMask = GameObject.Find("CanvasEffectItem/UiTransition").GetComponent<TransitionScaleMask>();
 		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 
-		// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-		if (Localize.Language == 2 || Localize.Language == 3)
+		// 中国語・台湾語の場合、ゲームオブジェクトのFontをArialに変更する
+		if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 			transform.FindChild("ButtonItem/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
@@ -61,8 +61,8 @@ public class UiItemGohan : MonoBehaviour
 						GameObjectPrefab = Instantiate(Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", Params.GohanNo[i * 8 + j] + 1))) as GameObject;
 						GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 					
-						// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-						if (Localize.Language == 2 || Localize.Language == 3)
+						// 中国語・台湾語の場合、ゲームオブジェクトのFontをArialに変更する
+						if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 						{
 							GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 						}

@@ -37,8 +37,8 @@ public class UiLibrary : MonoBehaviour
 		SoundController = GameObject.Find("SoundController").GetComponent<SoundController>();
 		SoundController.BgmShopPlay();
 
-		// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-		if (Localize.Language == 2 || Localize.Language == 3)
+		// 中国語・台湾語の場合、ゲームオブジェクトのFontをArialに変更する
+		if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			transform.FindChild("Icon/Text").gameObject.GetComponent<Text>().font = Localize.FontArial;
 		}
@@ -96,8 +96,8 @@ public class UiLibrary : MonoBehaviour
 					GameObjectPrefab = Instantiate(Resources.Load("Prefabs/Cat/cat_lv" + Params.CatId[PageNo * 8 + i])) as GameObject;
 					GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Cat").gameObject.transform, false);
 
-					// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-					if (Localize.Language == 2 || Localize.Language == 3)
+					// 中国語・台湾語の場合、ゲームオブジェクトのFontをArialに変更する
+					if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 					{
 						GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 					}
@@ -220,8 +220,8 @@ public class UiLibrary : MonoBehaviour
 						// ポーズ情報が存在するの場合
 						else
 						{
-							// 日本語とアジア言語以外の場合、ゲームオブジェクトのFontをArialに変更する
-							if (Localize.Language == 2 || Localize.Language == 3)
+							// 中国語・台湾語の場合、ゲームオブジェクトのFontをArialに変更する
+							if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 							{
 								GameObjectButton.transform.FindChild("TextName").gameObject.GetComponent<Text>().font = Localize.FontArial;
 							}

@@ -18,7 +18,7 @@ public class UiShop : MonoBehaviour
 		SoundController.BgmShopPlay();
 
 		// Languages 2 and 3 switch these labels to the Arial font before the text is set.
-		if (Localize.Language == 2 || Localize.Language == 3) {
+		if (Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw) {
 			transform.FindChild ("Icon/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 			transform.FindChild ("Page/ButtonItem/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;
 			transform.FindChild ("Page/ButtonRoom/Text").gameObject.GetComponent<Text> ().font = Localize.FontArial;

@@ -17,7 +17,7 @@ public class UiShopCoin : UnityEngine.MonoBehaviour
 
 		// Languages 2 and 3 switch every label on this screen to Localize.FontArial before any
 		// text is set. The other languages keep the fonts from the prefab.
-		if(Localize.Language == 2 || Localize.Language == 3)
+		if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			// フォント切り替え
 			transform.FindChild("Icon/Text")					             .GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;

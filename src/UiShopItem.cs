@@ -39,7 +39,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 		// ページが遷移した時に呼ばれるメソッドを登録する
 		PagingScrollViewController.SetPageChangeCallback(PageChangeCallback);
 
-		if(Localize.Language == 2 || Localize.Language == 3)
+		if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			// フォント切り替え
 			transform.FindChild("Icon/Text")					             .GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -93,7 +93,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 					GameObjectPrefab = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", (j*8+i+1)))) as UnityEngine.GameObject;
 					GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 
-					if(Localize.Language == 2 || Localize.Language == 3)
+					if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 					{
 						// フォント切り替え
 						GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -115,7 +115,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 					GameObjectPrefab = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", (j*8+i+1)))) as UnityEngine.GameObject;
 					GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 
-					if(Localize.Language == 2 || Localize.Language == 3)
+					if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 					{
 						// フォント切り替え
 						GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -139,7 +139,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 					GameObjectPrefab = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(string.Format("Prefabs/Item/item_lv{0:D3}", (j*8+i+1)))) as UnityEngine.GameObject;
 					GameObjectPrefab.transform.SetParent(GameObjectButton.transform.FindChild("Item").gameObject.transform, false);
 
-					if(Localize.Language == 2 || Localize.Language == 3)
+					if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 					{
 						// フォント切り替え
 						GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -236,7 +236,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 						}
 						else if (Params.ShopItemStatus[Page*8+i] == Params.ShopItemStatusType.View)
 						{
-							if(Localize.Language == 2 || Localize.Language == 3)
+							if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 							{
 								// フォント切り替え
 								GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -252,7 +252,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 						}
 						else if (Params.ShopItemStatus[Page*8+i] == Params.ShopItemStatusType.New)
 						{
-							if(Localize.Language == 2 || Localize.Language == 3)
+							if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 							{
 								// フォント切り替え
 								GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -272,7 +272,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							if(Localize.Language == 2 || Localize.Language == 3)
+							if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 							{
 								// フォント切り替え
 								GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;

@@ -31,7 +31,7 @@ public class UiShopRoom : UnityEngine.MonoBehaviour
 		// ページが遷移した時に呼ばれるメソッドを登録する
 		PagingScrollViewController.SetPageChangeCallback(PageChangeCallback);
 
-		if(Localize.Language == 2 || Localize.Language == 3)
+		if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 		{
 			// フォント切り替え
 			transform.FindChild("Icon/Text")					             .GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
@@ -68,7 +68,7 @@ public class UiShopRoom : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if(Localize.Language == 2 || Localize.Language == 3)
+					if(Localize.Language == (int)Localize.LanguageType.Cn || Localize.Language == (int)Localize.LanguageType.Tw)
 					{
 						// フォント切り替え
 						GameObjectButton.transform.FindChild("TextName")	.gameObject.GetComponent<UnityEngine.UI.Text>().font = Localize.FontArial;
