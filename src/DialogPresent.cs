@@ -51,7 +51,7 @@ public class DialogPresent : MonoBehaviour
 			transform.FindChild("Line/TextTwitter").gameObject.SetActive(false);
 			// The displayed reward is five times the level's coin value. For example, 100 coins
 			// shows 500.
-			transform.FindChild("Line/TextReview").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentTextReview[Localize.Language], Params.LevelCoin[Params.LevelNo] * 5);
+			transform.FindChild("Line/TextReview").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentTextReview[Localize.Language], Params.LevelCoin[Params.LevelNo] * Params.PresentReviewMultiply);
 			// Records the day the review was offered, formatted as yyyyMMdd.
 			PlayerPrefs.SetString("ReviewRequestDate", DateTime.Now.ToString("yyyyMMdd"));
 			break;
@@ -73,7 +73,7 @@ public class DialogPresent : MonoBehaviour
 			transform.FindChild("Line/TextReview").gameObject.SetActive(false);
 			// Integer division truncates. For example, 100 coins with a divisor of 3 gives 200/3 =
 			// 66.
-			transform.FindChild("Line/TextMovie").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentTextMovie[Localize.Language], Params.LevelCoin[Params.LevelNo] * 2 / Localize.MelvitiaDatAdBonus[Localize.Language]);
+			transform.FindChild("Line/TextMovie").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentTextMovie[Localize.Language], Params.LevelCoin[Params.LevelNo] * Params.PresentAdMultiply / Localize.MelvitiaDatAdBonus[Localize.Language]);
             AppLovin.InitializeSdk();
             // AppLovin delivers its events by GameObject name, so this must match the instance
             // name that Instantiate gives this prefab.

@@ -46,11 +46,11 @@ public class DialogPresentGet : MonoBehaviour
 
                 // Review pays five times the current level's coin value, e.g. a level worth 20
                 // coins gives 100.
-                transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentGetTextCoin[Localize.Language], Params.LevelCoin[Params.LevelNo] * 5);
+                transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentGetTextCoin[Localize.Language], Params.LevelCoin[Params.LevelNo] * Params.PresentReviewMultiply);
 
                 // The amount credited must match the amount shown above, so both use the same
                 // expression.
-                Params.AddCoinCount(Params.LevelCoin[Params.LevelNo] * 5);
+                Params.AddCoinCount(Params.LevelCoin[Params.LevelNo] * Params.PresentReviewMultiply);
 
                 Params.GoogleAnalytics.LogEvent("Android_Present", "Review", string.Format("Level{0}", Params.LevelNo), 0);
 
@@ -74,9 +74,9 @@ public class DialogPresentGet : MonoBehaviour
 
                 // Integer arithmetic: with a level value of 20 and a divisor of 3, 20 * 2 / 3
                 // gives 13, the remainder dropped. A divisor of zero throws here.
-                transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentGetTextCoin[Localize.Language], Params.LevelCoin[Params.LevelNo] * 2 / Localize.MelvitiaDatAdBonus[Localize.Language]);
+                transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = string.Format(Localize.DialogPresentGetTextCoin[Localize.Language], Params.LevelCoin[Params.LevelNo] * Params.PresentAdMultiply / Localize.MelvitiaDatAdBonus[Localize.Language]);
 
-                Params.AddCoinCount(Params.LevelCoin[Params.LevelNo] * 2 / Localize.MelvitiaDatAdBonus[Localize.Language]);
+                Params.AddCoinCount(Params.LevelCoin[Params.LevelNo] * Params.PresentAdMultiply / Localize.MelvitiaDatAdBonus[Localize.Language]);
 
                 Params.GoogleAnalytics.LogEvent("Android_Present", "Ad", string.Format("Level{0}", Params.LevelNo), 0);
 

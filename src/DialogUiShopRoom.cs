@@ -71,7 +71,7 @@ public class DialogUiShopRoom : MonoBehaviour
 	public void OnClickBuy()
 	{
 		// 購入チェック
-		if (Params.CoinCount < Params.LevelCoin[Params.LevelNo] || Params.RoomPageMax == 29)
+		if (Params.CoinCount < Params.LevelCoin[Params.LevelNo] || Params.RoomPageMax == Params.ROOM_MAX)
 		{
 			// The error dialog is shown when coins are short or when RoomPageMax is 29;
 			// DialogUiShopRoomBuyError checks 29 again to pick its message.

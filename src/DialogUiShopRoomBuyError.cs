@@ -44,7 +44,7 @@ public class DialogUiShopRoomBuyError : MonoBehaviour
 		transform.FindChild("Line/Icon/Text").gameObject.GetComponent<Text>().text = Localize.RoomAddText[Localize.Language];
 		// RoomPageMax 29 means the room limit is reached, and that message takes priority over the
 		// no-coins message.
-		if (Params.RoomPageMax == 29)
+		if (Params.RoomPageMax == Params.ROOM_MAX)
 		{
 			transform.FindChild("Line/Text").gameObject.GetComponent<Text>().text = Localize.DialogUiShopRoomMaxText[Localize.Language];
 		}

@@ -130,7 +130,7 @@ public class UiRoomItemPut : MonoBehaviour
 					//1個目はgohan
 					if (Params.CheckRoomGohanDouble() == true) {
 						if (Params.ItemGohan[Params.ItemPutNo] == Params.ItemGohanType.Gohan) {
-							if (Params.ItemGohan[Params.RoomItemNo[Params.RoomPage, Loop]] == 0) {
+							if (Params.ItemGohan[Params.RoomItemNo[Params.RoomPage, Loop]] == Params.ItemGohanType.Item) {
 								GameObjectPrefab = Instantiate(Resources.Load("Prefabs/Ui/DialogGohanError")) as GameObject;
 								GameObjectPrefab.transform.SetParent(GameObjectCanvas.transform, false);
 								return;

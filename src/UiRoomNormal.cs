@@ -317,7 +317,7 @@ public class UiRoomNormal : MonoBehaviour
 		if (pauseStatus) {
 			PauseTime = System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm:ss");
 		} else if (PauseTime != null) {
-			if ((System.DateTime.Now - System.DateTime.Parse (PauseTime)).TotalSeconds > 180 && GameObjectCanvas.transform.FindChild ("DialogPresent(Clone)") == null && GameObjectCanvas.transform.FindChild ("DialogImageSave(Clone)") == null) {
+			if ((System.DateTime.Now - System.DateTime.Parse (PauseTime)).TotalSeconds > Params.PAUSE_WAIT_MIN && GameObjectCanvas.transform.FindChild ("DialogPresent(Clone)") == null && GameObjectCanvas.transform.FindChild ("DialogImageSave(Clone)") == null) {
 				UnityEngine.SceneManagement.SceneManager.LoadScene ("Melvitia");
 			}
 		}
