@@ -37,11 +37,11 @@ public class DialogOsusume : MonoBehaviour
 		{
 			// The 1x1 size is only a starting size, because LoadImage resizes the texture to the
 			// PNG's own dimensions.
-			Texture2D t = new Texture2D(1, 1);
-			t.LoadImage(File.ReadAllBytes(path));
+			Texture2D texture = new Texture2D(1, 1);
+			texture.LoadImage(File.ReadAllBytes(path));
 			// Point filtering keeps the scaled image from being smoothed.
-			t.filterMode = FilterMode.Point;
-			RawImage.texture = Texture2D = t;
+			texture.filterMode = FilterMode.Point;
+			RawImage.texture = Texture2D = texture;
 		}
 	}
 

@@ -146,9 +146,9 @@ public class DialogPresent : MonoBehaviour
             // nothing is shown and the dialog takes presses again.
             if (Advertisement.isInitialized && Advertisement.IsReady())
             {
-                var c = new ShowOptions();
-                c.resultCallback = this.UnityAdsCallbak;
-                Advertisement.Show(null, c);
+                var options = new ShowOptions();
+                options.resultCallback = this.UnityAdsCallbak;
+                Advertisement.Show(null, options);
             }
             else if (AppLovin.IsIncentInterstitialReady())
             {
@@ -167,9 +167,9 @@ public class DialogPresent : MonoBehaviour
             }
             else if (Advertisement.isInitialized && Advertisement.IsReady())
             {
-                var c = new ShowOptions();
-                c.resultCallback = this.UnityAdsCallbak;
-                Advertisement.Show(null, c);
+                var options = new ShowOptions();
+                options.resultCallback = this.UnityAdsCallbak;
+                Advertisement.Show(null, options);
             }
             else
             {

@@ -168,8 +168,8 @@ public class UiRoomCamera : MonoBehaviour
 			string GameObjectParentName = null;
 			string GameObjectGrandParentName = null;
 			
-			int Value1;
-			int Value2;
+			int RoomCatLv;
+			int RoomCatNo;
 
 			Ray ray = Camera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
@@ -191,14 +191,14 @@ public class UiRoomCamera : MonoBehaviour
 						// The global cat number is the sum of the cat counts of all lower items
 						// plus the cat's index within its item; e.g. level 3 with counts 2 and 1
 						// before it, and index 0, gives 3.
-						Value1 = int.Parse(GameObjectGrandParentName.Substring(16, 3)) - 1;
-						Value2 = 0;
+						RoomCatLv = int.Parse(GameObjectGrandParentName.Substring(16, 3)) - 1;
+						RoomCatNo = 0;
 						
 						Params.ColliderCatNo = 0;
-						for (int Loop=0; Loop < Value1; Loop++) {
+						for (int Loop=0; Loop < RoomCatLv; Loop++) {
 							Params.ColliderCatNo +=  Params.ItemCatMapping[Loop];
 						}
-						Params.ColliderCatNo += Value2;
+						Params.ColliderCatNo += RoomCatNo;
 						
 						
 						
@@ -212,16 +212,16 @@ public class UiRoomCamera : MonoBehaviour
 					}
 					else if (GameObjectParentName.Substring(0, 3) == "cat") {
 						GameObjectGrandParentName = hit.collider.gameObject.transform.parent.gameObject.transform.parent.gameObject.name;
-						Value1 = int.Parse(GameObjectGrandParentName.Substring(16, 3)) - 1;
+						RoomCatLv = int.Parse(GameObjectGrandParentName.Substring(16, 3)) - 1;
 						// Parents named like "catNN" carry the cat's index within its item in
 						// those two digits.
-						Value2 = int.Parse(GameObjectParentName.Substring(3, 2));
+						RoomCatNo = int.Parse(GameObjectParentName.Substring(3, 2));
 						
 						Params.ColliderCatNo = 0;
-						for (int Loop=0; Loop < Value1; Loop++) {
+						for (int Loop=0; Loop < RoomCatLv; Loop++) {
 							Params.ColliderCatNo +=  Params.ItemCatMapping[Loop];
 						}
-						Params.ColliderCatNo += Value2;
+						Params.ColliderCatNo += RoomCatNo;
 						
 						Params.ColliderGameObject = hit.collider.gameObject;
 							
@@ -235,14 +235,14 @@ public class UiRoomCamera : MonoBehaviour
 					//ラピュタ
 					else if (GameObjectParentName == "lv077") {
 						// This item is fixed at index 76 rather than read from its name.
-						Value1 = 76;
-						Value2 = 0;
+						RoomCatLv = 76;
+						RoomCatNo = 0;
 						
 						Params.ColliderCatNo = 0;
-						for (int Loop=0; Loop < Value1; Loop++) {
+						for (int Loop=0; Loop < RoomCatLv; Loop++) {
 							Params.ColliderCatNo +=  Params.ItemCatMapping[Loop];
 						}
-						Params.ColliderCatNo += Value2;
+						Params.ColliderCatNo += RoomCatNo;
 
 						Params.ColliderGameObject = hit.collider.gameObject;
 
