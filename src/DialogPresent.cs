@@ -103,7 +103,7 @@ public class DialogPresent : MonoBehaviour
         yield return new WaitForSeconds(5);
 
         PlayerPrefs.SetInt("ReviewRequestFinish", 1);
-        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+        iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallbackPresentGet", "oncompletetarget", gameObject));
         Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
         iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
         Params.PresentConfirmType = Params.PresentType.Review;
@@ -180,8 +180,8 @@ public class DialogPresent : MonoBehaviour
     }
 
     /// <summary>
-    /// Only a finished ad grants the reward through iTweenCallback2. A skipped or failed ad closes
-    /// through iTweenCallback.
+    /// Only a finished ad grants the reward through iTweenCallbackPresentGet. A skipped or failed
+    /// ad closes through iTweenCallback.
     /// </summary>
     private void UnityAdsCallbak(ShowResult result)
     {
@@ -193,7 +193,7 @@ public class DialogPresent : MonoBehaviour
             int adHourCount = PlayerPrefs.GetInt("AdHourCount", 0);
             adHourCount++;
             PlayerPrefs.SetInt("AdHourCount", adHourCount);
-            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallbackPresentGet", "oncompletetarget", gameObject));
             Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
             iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
             Params.PresentConfirmType = Params.PresentType.Ad;
@@ -229,7 +229,7 @@ public class DialogPresent : MonoBehaviour
             int adHourCount = PlayerPrefs.GetInt("AdHourCount", 0);
             adHourCount++;
             PlayerPrefs.SetInt("AdHourCount", adHourCount);
-            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+            iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallbackPresentGet", "oncompletetarget", gameObject));
             Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
             iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
             Params.PresentConfirmType = Params.PresentType.Ad;
@@ -267,7 +267,7 @@ public class DialogPresent : MonoBehaviour
 			// The daily TwitterDate is stored only on success, separately from the hourly
 			// TwitterHour stamp set when the dialog opened.
 			PlayerPrefs.SetString("TwitterDate", DateTime.Now.ToString("yyyyMMdd"));
-			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallback2", "oncompletetarget", gameObject));
+			iTween.ScaleTo(transform.FindChild("Line").gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0f, "time", 0.4f, "easetype", "easeInBack", "oncomplete", "iTweenCallbackPresentGet", "oncompletetarget", gameObject));
 			Image.color = new Color(Image.color.r, Image.color.g, Image.color.b, 0.375f);
 			iTween.ValueTo(gameObject, iTween.Hash("from", 0.375f, "to", 0f, "time", 0.4f, "onupdate", "SetAlpha"));
 			Params.PresentConfirmType = Params.PresentType.Twitter;
@@ -331,7 +331,7 @@ public class DialogPresent : MonoBehaviour
 	/// Used after a granted reward. It only destroys the dialog, because DialogPresentGet has
 	/// already been created.
 	/// </summary>
-	private void iTweenCallback2()
+	private void iTweenCallbackPresentGet()
 	{
 		Destroy(gameObject);
 	}

@@ -180,7 +180,7 @@ public class DialogTicket : MonoBehaviour
         TextText.color = new Color(TextText.color.r, TextText.color.g, TextText.color.b, 1.0f);
         TextOutline.effectColor = new Color(TextOutline.effectColor.r, TextOutline.effectColor.g, TextOutline.effectColor.b, 1.0f);
 
-        iTween.ValueTo(gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 1.0f, "onupdate", "SetAlpha2", "easetype", "easeInQuad"));
+        iTween.ValueTo(gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "time", 1.0f, "onupdate", "SetAlphaEffect", "easetype", "easeInQuad"));
 
         // The ticket effect is applied before the old room is torn down and the new one is built.
         Params.CalcTicket();
@@ -231,7 +231,7 @@ public class DialogTicket : MonoBehaviour
 
     //--------------------------------------------------------------------------
 
-    private void SetAlpha2(float value)
+    private void SetAlphaEffect(float value)
     {
         RawImage.color = new Color(RawImage.color.r, RawImage.color.g, RawImage.color.b, value);
         TextText.color = new Color(TextText.color.r, TextText.color.g, TextText.color.b, value);

@@ -16,7 +16,7 @@ public class UiItem : MonoBehaviour
     /// <summary>
     /// Slot i lives on Page{i/8:D2}/Button{i%8+1}. For example, i=19 is Page02/Button4.
     /// </summary>
-    GameObject[] GameObjectButton2 = new GameObject[88];
+    GameObject[] GameObjectButtons = new GameObject[88];
 
     TransitionScaleMask TransitionScaleMask;
     PagingScrollViewController PagingScrollViewController;
@@ -60,8 +60,8 @@ public class UiItem : MonoBehaviour
         // Every button starts hidden. Only slots for owned items are shown below.
         for (int i = 0; i < 88; i++)
         {
-            GameObjectButton2[i] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", (i / 8), ((i % 8) + 1))).gameObject;
-            GameObjectButton2[i].SetActive(false);
+            GameObjectButtons[i] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", (i / 8), ((i % 8) + 1))).gameObject;
+            GameObjectButtons[i].SetActive(false);
         }
 
         // PageMax is the zero-based index of the last page holding an item. For example, ItemCount
@@ -80,8 +80,8 @@ public class UiItem : MonoBehaviour
                         break;
                     }
 
-                    GameObjectButton2[(j * 8) + i].SetActive(true);
-                    GameObjectButton = GameObjectButton2[(j * 8) + i];
+                    GameObjectButtons[(j * 8) + i].SetActive(true);
+                    GameObjectButton = GameObjectButtons[(j * 8) + i];
 
                     if ((j * 8) + i < Params.ItemCount)
                     {
@@ -207,9 +207,9 @@ public class UiItem : MonoBehaviour
                         break;
                     }
 
-                    GameObjectButton2[Next * 8 + i].SetActive(true);
+                    GameObjectButtons[Next * 8 + i].SetActive(true);
 
-                    GameObjectButton = GameObjectButton2[Next * 8 + i];
+                    GameObjectButton = GameObjectButtons[Next * 8 + i];
 
                     // Labels and badges are set once per slot. The item prefab below is recreated
                     // on every entry, because unloading destroys it.
@@ -255,7 +255,7 @@ public class UiItem : MonoBehaviour
                     // The lookup relies on Instantiate's "(Clone)" suffix on the prefab name.
                     Destroy(GameObjectButton.transform.FindChild(string.Format("Item/item_lv{0:D3}(Clone)", Params.ItemNo[Page * 8 + i] + 1)).gameObject);
 
-                    GameObjectButton2[Page * 8 + i].SetActive(false);
+                    GameObjectButtons[Page * 8 + i].SetActive(false);
                 }
 
             }
@@ -274,9 +274,9 @@ public class UiItem : MonoBehaviour
                         break;
                     }
 
-                    GameObjectButton2[Next * 8 + i].SetActive(true);
+                    GameObjectButtons[Next * 8 + i].SetActive(true);
 
-                    GameObjectButton = GameObjectButton2[Next * 8 + i];
+                    GameObjectButton = GameObjectButtons[Next * 8 + i];
 
                     // No labels are set here. This relies on the page having been labelled at
                     // start or on a forward move.
@@ -299,7 +299,7 @@ public class UiItem : MonoBehaviour
 
                     Destroy(GameObjectButton.transform.FindChild(string.Format("Item/item_lv{0:D3}(Clone)", Params.ItemNo[Page * 8 + i] + 1)).gameObject);
 
-                    GameObjectButton2[Page * 8 + i].SetActive(false);
+                    GameObjectButtons[Page * 8 + i].SetActive(false);
                 }
 
             }

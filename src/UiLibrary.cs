@@ -23,7 +23,7 @@ public class UiLibrary : MonoBehaviour
 	/// <summary>
 	/// One entry per cat. The index is page * 8 + button, so entry 20 is Page02/Button5.
 	/// </summary>
-	GameObject[] GameObjectButton2 = new GameObject[141];	// ゲームオブジェクト
+	GameObject[] GameObjectButtons = new GameObject[141];	// ゲームオブジェクト
 	/// <summary>
 	/// Marks buttons whose name, number and icons were already built, so revisiting a page does not
 	/// add them twice.
@@ -55,9 +55,9 @@ public class UiLibrary : MonoBehaviour
 		for(int i = 0; i < 141; i++)
 		{
 			// ゲームオブジェクトを取得する
-			GameObjectButton2[i] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", i / 8, i % 8 + 1)).gameObject;
+			GameObjectButtons[i] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", i / 8, i % 8 + 1)).gameObject;
 			// Every button starts hidden. Only pages near the current one are switched on.
-			GameObjectButton2[i].SetActive(false);
+			GameObjectButtons[i].SetActive(false);
 		}
 
 		// 最初のページを表示する(2ページ分表示)
@@ -70,8 +70,8 @@ public class UiLibrary : MonoBehaviour
 				if(PageNo * 8 + i >= 141){break;}
 
 				// ゲームオブジェクトを表示する
-				GameObjectButton2[PageNo * 8 + i].SetActive(true);
-				GameObjectButton = GameObjectButton2[PageNo * 8 + i];
+				GameObjectButtons[PageNo * 8 + i].SetActive(true);
+				GameObjectButton = GameObjectButtons[PageNo * 8 + i];
 
 				// ポーズ情報が存在しない場合
 				if(Params.LiblaryCatStatus[PageNo * 8 + i] == Params.LiblaryCatStatusType.Non)
@@ -197,8 +197,8 @@ public class UiLibrary : MonoBehaviour
 					if(PageCheck * 8 + i >= 141){break;}
 
 					// ゲームオブジェクトを表示する
-					GameObjectButton2[PageCheck * 8 + i].SetActive(true);
-					GameObjectButton = GameObjectButton2[PageCheck * 8 + i];
+					GameObjectButtons[PageCheck * 8 + i].SetActive(true);
+					GameObjectButton = GameObjectButtons[PageCheck * 8 + i];
 
 					// 初回のみボタンの設定を行う
 					if(!isScrollCheck[PageCheck * 8 + i])
@@ -268,7 +268,7 @@ public class UiLibrary : MonoBehaviour
 					}
 
 					// ゲームオブジェクトを非表示にする
-					GameObjectButton2[PageCheck * 8 + i].SetActive(false);
+					GameObjectButtons[PageCheck * 8 + i].SetActive(false);
 				}
 			}
 		}
@@ -286,8 +286,8 @@ public class UiLibrary : MonoBehaviour
 					if(PageCheck * 8 + i >= 141){break;}
 
 					// ゲームオブジェクトを表示する
-					GameObjectButton2[PageCheck * 8 + i].SetActive(true);
-					GameObjectButton = GameObjectButton2[PageCheck * 8 + i];
+					GameObjectButtons[PageCheck * 8 + i].SetActive(true);
+					GameObjectButton = GameObjectButtons[PageCheck * 8 + i];
 
 					// ポーズ情報が存在する場合
 					if(Params.LiblaryCatStatus[PageCheck * 8 + i] != Params.LiblaryCatStatusType.Non)
@@ -319,7 +319,7 @@ public class UiLibrary : MonoBehaviour
 					}
 
 					// ゲームオブジェクトを非表示にする
-					GameObjectButton2[PageCheck * 8 + i].SetActive(false);
+					GameObjectButtons[PageCheck * 8 + i].SetActive(false);
 				}
 			}
 		}

@@ -37,7 +37,7 @@ public class UiRoomCamera : MonoBehaviour
 	private int CameraZoom;
 	
 	private Vector3 ViewPortPosisiton;
-	private Vector3 ViewPortPosisiton2;
+	private Vector3 ViewPortPosisitonOld;
 	
 	private SoundController SoundController;
 
@@ -150,7 +150,7 @@ public class UiRoomCamera : MonoBehaviour
 			ViewPortPosisiton.x = ViewPortPosisiton.x / Screen.width;
 			ViewPortPosisiton.y = ViewPortPosisiton.y / Screen.height;
 			
-			ViewPortPosisiton2 = ViewPortPosisiton;
+			ViewPortPosisitonOld = ViewPortPosisiton;
 			
 			return;
 		}
@@ -162,7 +162,7 @@ public class UiRoomCamera : MonoBehaviour
 			ViewPortPosisiton.x = ViewPortPosisiton.x / Screen.width;
 			ViewPortPosisiton.y = ViewPortPosisiton.y / Screen.height;
 			
-			ViewPortPosisiton2 = ViewPortPosisiton;
+			ViewPortPosisitonOld = ViewPortPosisiton;
 			
 			string GameObjectName = null;
 			string GameObjectParentName = null;
@@ -307,8 +307,8 @@ public class UiRoomCamera : MonoBehaviour
 			if (ViewPortPosisiton.x < 0.94f) {
 				// A full-width drag turns 200 degrees around y and a full-height drag tilts 100
 				// degrees.
-				CameraRotation.y += (ViewPortPosisiton2.x - ViewPortPosisiton.x) * 200;
-				CameraRotation.x += (ViewPortPosisiton2.y - ViewPortPosisiton.y) * 100;
+				CameraRotation.y += (ViewPortPosisitonOld.x - ViewPortPosisiton.x) * 200;
+				CameraRotation.x += (ViewPortPosisitonOld.y - ViewPortPosisiton.y) * 100;
 				
 				//画面内に収める
 				if (CameraRotation.x > -1) {
@@ -322,7 +322,7 @@ public class UiRoomCamera : MonoBehaviour
 				CameraController.SetRotationDistanceZoomMode(Params.ColliderGameObject, CameraRotation, 20.0f, CameraZoom, 1.0f);
 			}
 			
-			ViewPortPosisiton2 = ViewPortPosisiton;
+			ViewPortPosisitonOld = ViewPortPosisiton;
 		}
 	}
 	

@@ -29,8 +29,8 @@ public class UiRoomItemPut : MonoBehaviour
 	private int AreaYpos;
 	
 	//前回の計算結果値
-	private int AreaXpos2;
-	private int AreaYpos2;
+	private int AreaXposOld;
+	private int AreaYposOld;
 	
 	private SoundController SoundController;
 
@@ -89,8 +89,8 @@ public class UiRoomItemPut : MonoBehaviour
 		AreaXpos = 0;
 		AreaYpos = 0;
 		
-		AreaXpos2 = -1;
-		AreaYpos2 = -1;
+		AreaXposOld = -1;
+		AreaYposOld = -1;
 
 		// Entering from the title fades in; otherwise the scale mask opens.
 		if (Params.isTitle) {
@@ -219,7 +219,7 @@ public class UiRoomItemPut : MonoBehaviour
 			AreaYpos = (int)((ViewPortPosisiton.y  / Screen.height - 0.5f) * (ViewPortPosisiton.y / Screen.height * 1.2f + 1.0f) * 30.0f) + 5;
 			
 			//前回と計算結果が違ったら
-			if (AreaXpos != AreaXpos2 || AreaYpos != AreaYpos2) {
+			if (AreaXpos != AreaXposOld || AreaYpos != AreaYposOld) {
 				//部屋内だったら
 				if (AreaYpos > -8) {
 					//左上
@@ -266,12 +266,12 @@ public class UiRoomItemPut : MonoBehaviour
 				}
 			}
 			
-			AreaXpos2 = AreaXpos;
-			AreaYpos2 = AreaYpos;
+			AreaXposOld = AreaXpos;
+			AreaYposOld = AreaYpos;
 		}
 		else {
-			AreaXpos2 = -1;
-			AreaYpos2 = -1;
+			AreaXposOld = -1;
+			AreaYposOld = -1;
 		}
 	}
 }

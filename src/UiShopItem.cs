@@ -7,7 +7,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 	private UnityEngine.GameObject GameObjectCanvas;
 	private UnityEngine.GameObject GameObjectCanvas2;
 	private UnityEngine.GameObject GameObjectPrefab;
-	private UnityEngine.GameObject[] GameObjectButton2 = new UnityEngine.GameObject[100];
+	private UnityEngine.GameObject[] GameObjectButtons = new UnityEngine.GameObject[100];
 	private UnityEngine.GameObject GameObjectButton;
 	PagingScrollViewController PagingScrollViewController;
 	SoundController              SoundController;
@@ -56,8 +56,8 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 		{
 			// Slot j maps to page j/8 and button j%8+1. For example, slot 19 is Page02/Button4.
 			// Every slot is looked up once here and cached for the page callbacks.
-			GameObjectButton2[j] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", j / 8, j % 8 + 1)).gameObject;
-			GameObjectButton2[j].SetActive(false);
+			GameObjectButtons[j] = transform.FindChild(string.Format("Scroll View/Scroll Content/Page{0:D2}/Button{1}", j / 8, j % 8 + 1)).gameObject;
+			GameObjectButtons[j].SetActive(false);
 		}
 
 		// アイテム作成
@@ -70,8 +70,8 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 				if ((j*8+i) >= 100){ break;	}
 
 				// 表示状態にする
-				GameObjectButton2[j*8+i].SetActive(true);
-				GameObjectButton = GameObjectButton2[j*8+i];
+				GameObjectButtons[j*8+i].SetActive(true);
+				GameObjectButton = GameObjectButtons[j*8+i];
 
 				// ステータスで分岐
 				if (Params.ShopItemStatus[j*8+i] == Params.ShopItemStatusType.Disable)
@@ -213,8 +213,8 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 					if ((Page*8+i) >= 100){ break;	}
 
 					// 表示状態にする
-					GameObjectButton2[Page*8+i].SetActive(true);
-					GameObjectButton = GameObjectButton2[Page*8+i];
+					GameObjectButtons[Page*8+i].SetActive(true);
+					GameObjectButton = GameObjectButtons[Page*8+i];
 
 					// The decoration is built only the first time a slot is shown. Item models,
 					// however, are rebuilt on every visit because they are destroyed when their
@@ -313,7 +313,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 						// アイテムを破棄
 						UnityEngine.Object.Destroy(GameObjectButton.transform.FindChild(string.Format("Item/item_lv{0:D3}(Clone)", (Page*8+i+1))).gameObject);
 					}
-					GameObjectButton2[Page*8+i].SetActive(false);
+					GameObjectButtons[Page*8+i].SetActive(false);
 				}
 			}
 		}
@@ -330,8 +330,8 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 					if ((Page*8+i) >= 100){ break;	}
 
 					// 表示状態にする
-					GameObjectButton2[Page*8+i].SetActive(true);
-					GameObjectButton = GameObjectButton2[Page*8+i];
+					GameObjectButtons[Page*8+i].SetActive(true);
+					GameObjectButton = GameObjectButtons[Page*8+i];
 
 					if (Params.ShopItemStatus[Page*8+i] != Params.ShopItemStatusType.Disable)
 					{
@@ -356,7 +356,7 @@ public class UiShopItem : UnityEngine.MonoBehaviour
 						// アイテムを破棄
 						UnityEngine.Object.Destroy(GameObjectButton.transform.FindChild(string.Format("Item/item_lv{0:D3}(Clone)", (Page*8+i+1))).gameObject);
 					}
-					GameObjectButton2[Page*8+i].SetActive(false);
+					GameObjectButtons[Page*8+i].SetActive(false);
 				}
 			}
 		}
